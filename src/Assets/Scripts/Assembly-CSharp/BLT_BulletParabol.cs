@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class BLT_BulletParabol : MonoBehaviour
+{
+    public GameObject enemy;
+
+    public float speed;
+
+    private Vector3 vectorDistance;
+
+    private float startTime;
+
+    private float distance;
+
+    public BLT_BulletParabol()
+    {
+    }
+
+    private void Start()
+    {
+        this.startTime = Time.time;
+        this.vectorDistance = this.enemy.transform.position - base.gameObject.transform.position;
+    }
+
+    private void Update()
+    {
+        if (this.enemy != null)
+        {
+            float num = Time.time - this.startTime;
+            float num2 = num / this.distance;
+            Vector3 b = this.enemy.transform.position;
+            b.z = base.gameObject.transform.position.z;
+            base.gameObject.transform.position = Vector3.Lerp(base.gameObject.transform.position, b, num2);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SquadRender : MonoBehaviour {
+
+	private Vector3 currentScale;
+	// Use this for initialization
+	void Awake () {
+
+		currentScale = this.gameObject.transform.localScale;
+
+	}
+
+
+	void Start () {
+		float size = ((float)UnityEngine.Screen.width)/(float)UnityEngine.Screen.height;
+		Debug.Log (UnityEngine.Screen.width + "-" + UnityEngine.Screen.height);
+		Debug.Log (size);
+		currentScale.x *= size / ((float)1.5f);
+		this.gameObject.transform.localScale = currentScale;
+	}
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TW_IceTower1 : MonoBehaviour {
+
+    public GameObject bulletPrefab;
+    public Transform bulletPos;
+    public GameObject enemy;
+    public float timeOut;
+    public float defaultTimeOut = 2;
+
+    float rangeFire;
+
+    public Vector2 pos;
+
+    public int typeTower;
+    public int idSound;
+    public List<GameObject> bullets;
+    // Use this for initialization
+    void Start() {
+
+        BoxCollider2D collider = gameObject.GetComponent<BoxCollider2D>();
+
+        TW_Effect effect = gameObject.GetComponentInParent<TW_Effect>();
+        if (effect != null) {
+            rangeFire = effect.fixRange;
+        } else {
+            rangeFire = 2f;
+        }
+
+        Vector2 bSize = collider.size;
+        collider.size = bSize + new Vector2(rangeFire, rangeFire);
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+        if (timeOut > 0) {
+            timeOut -= Time.deltaTime;
+        } else if (enemy != null) {
+            GameObject newbullet = null;
+
+            for (int i = 0; i < bullets.Count; i++) {
+                newbullet = bullets[i];
+                break;
+            }
+
+            if (newbullet == null) {
+                newbullet = Instantiate(bulletPrefab, bulletPos.position, Quaternion.identity) as GameObject;
+                newbullet.transform.parent = gameObject.transform;
+                bullets.Add(newbullet);
+            }
+
+            newbullet.transform.position = bulletPos.position;
+            newbullet.SetActive(true);
+            newbullet.GetComponent<Animator>().Play(0);
+            newbullet.SendMessage("setEnemy", enemy, SendMessageOptions.DontRequireReceiver);
+
+            if (enemy != null) {
+                enemy.GetComponentInParent<Monster>().towerDamage = typeTower;
+            }
+
+            timeOut = defaultTimeOut;
+        }
+
+        if (enemy != null) {
+            if (enemy.GetComponentInParent<Monster>().currentHealth <= 0 || (enemy.transform.parent.GetComponent<Collider2D>() != null && enemy.transform.parent.GetComponent<Collider2D>().enabled == false)) {
+                enemy.GetComponentInParent<Monster>().towerDamage = typeTower;
+                enemy = null;
+            } else {
+                if (enemy.transform.parent.FindChild("cell").gameObject != null) {
+
+                    Vector3 wayPointNow = enemy.transform.parent.FindChild("cell").transform.position;
+                    Vector3 wayTower = gameObject.transform.position;
+                    Vector3 wayPointG = wayPointNow - wayTower;
+
+                    if (Mathf.Abs(wayPointG.x) > rangeFire / 2 || Mathf.Abs(wayPointG.y) > rangeFire / 2) {
+                        enemy = null;
+                    }
+                }
+            }
+        }
+
+
+    }
+    void OnTriggerEnter2D(Collider2D other) {
+        if (other.tag == "Enemy" && enemy == null && other.transform.parent.GetComponent<Monster>().isMove) {
+            enemy = other.transform.parent.transform.FindChild("target").gameObject;
+        }
+    }
+    void OnTriggerStay2D(Collider2D other) {
+        if (other.tag == "Enemy" && enemy == null && other.transform.parent.GetComponent<Monster>().isMove) {
+            enemy = other.transform.parent.transform.FindChild("target").gameObject;
+        }
+
+    }
+
+    void OnTriggerExit2D(Collider2D other) {
+        if (enemy != null && other.tag == "Enemy") {
+            if (enemy == other.transform.parent.transform.FindChild("target").gameObject) {
+                enemy = null;
+            }
+        }
+    }
+
+    public void HideEnemy() {
+        enemy = null;
+    }
+
+    public void RemoveEnemy() {
+        enemy = null;
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class M_ArrayMonster : MonoBehaviour
+{
+    public GameObject[] monsters;
+}
