@@ -27,7 +27,7 @@ public class PanelWinEndGame : MonoBehaviour
     {
         int curentLevel = GameObject.Find("GetData").GetComponent<MainGameGetData>().level;
         string curentLevelCache = PlayerPrefs.GetString("GML", "1");
-        int ccl = int.Parse(Encryption.Decrypt(curentLevelCache));
+        int ccl = int.Parse(curentLevelCache.Equals("1") ? curentLevelCache : Encryption.Decrypt(curentLevelCache));
         if (curentLevel < 15)
         {
             if (curentLevel == ccl)

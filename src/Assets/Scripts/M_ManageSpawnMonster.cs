@@ -111,6 +111,7 @@ public class M_ManageSpawnMonster : MonoBehaviour {
 		}
 		
 		if (isReady) {
+			count = 0;
 			for (int i = 0; i < isBorn.Length; i++) {
 				if (isBorn[i]) {
 					if (quantityMonster[i] > 0) {

@@ -100,6 +100,7 @@ public class UI_BuyExtraShop : MonoBehaviour {
 				int value4 = int.Parse (tmp4.text);
 				value4++;
 				tmp4.text = value4 + string.Empty;
+				getData.hp = value4;
 				valueText.text = value4 + string.Empty;
 				break;
 			default:

@@ -301,7 +301,7 @@ public class Monster : MonoBehaviour {
 				}
 			}
 			Vector3 currentPos = transform.position;
-			if(Mathf.Abs(currentPos.x) > screenW+3||Mathf.Abs(currentPos.y) > screenH+3)
+			if(isMove && (Mathf.Abs(currentPos.x) > screenW+3||Mathf.Abs(currentPos.y) > screenH+3))
 			{
 				destroyMonster();
 			}
