@@ -19,6 +19,7 @@ public class TUT_Button : MonoBehaviour {
 			TUT_Controller manager = FindObjectOfType (typeof(TUT_Controller)) as TUT_Controller;
 			manager.StartGame ();
 		} else {
+			Time.timeScale = 1;
 			Application.LoadLevel ("MenuScene");
 
 		}
