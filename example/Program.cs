@@ -108,7 +108,7 @@ public static class Host
 
 	// Runs the game that long (Engine.Run's frames of 0.02 s). In the first scene the game's check of the
 	// promotion server races the network against its own clock, so there the frames give real time a
-	// chance (2 ms each), as frames take real time in Unity.
+	// chance (20 ms each, a frame's time), as frames take real time in Unity.
 	static void Wait(float seconds)
 	{
 		int frames = (int)Math.Round(seconds / 0.02f);
@@ -118,7 +118,7 @@ public static class Host
 		{
 			Engine.Frame();
 			if (Engine.SceneName == Scenes.First)
-				System.Threading.Thread.Sleep(2);
+				System.Threading.Thread.Sleep(20);
 		}
 	}
 

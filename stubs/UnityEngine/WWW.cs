@@ -1,7 +1,8 @@
 // Stand-in for Unity's WWW: a real HTTP GET (System.Net.Http) run in the background; a coroutine that yields it
 // waits until isDone. The game's fixed server address 203.0.113.10 is never requested: when the setting
 // MD_PROMO_SERVER (e.g. http://127.0.0.1:8765) is given, that scheme+host replaces it (the cross-promotion
-// replacement server, see Plugins/PromoServer.cs); when it isn't, such a request fails at once.
+// replacement server, see Plugins/PromoServer.cs); when it isn't, such a request fails at once. The device has no
+// other network: a request to any host but this machine fails at once too.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -50,6 +51,8 @@ namespace UnityEngine
 				target = new Uri(baseUri, uri.PathAndQuery).ToString();
 				return null;
 			}
+			if (!uri.IsLoopback)
+				return "Cannot connect to destination host";
 			target = uri.ToString();
 			return null;
 		}
