@@ -159,6 +159,10 @@ public class BattleTests : GameTest
 			Play("click " + p[2]);
 			Assert.True(!Active(p[1]) && !Active("Shadow") && Active("UIController") && Time.timeScale == 1, p[1]);
 		}
+		Play("key escape");
+		Assert.True(Active("SettingGame") && Time.timeScale == 0);
+		Play("key escape");
+		Assert.True(!Active("SettingGame") && Time.timeScale == 1);
 		Assert.Contains("scene: GameScene2", Play("click btSetting", "click Restart", "wait 0.5"));
 		Assert.Equal(1f, Time.timeScale);
 		Play("wait 1", "click btSetting", "click Menu", "wait 0.5");

@@ -151,9 +151,10 @@ namespace UnityEngine
 				}
 
 				RunStarts();
-				foreach (MonoBehaviour mb in updaters.ToArray())
+				// as Unity, a behaviour switched on during this pass gets its first Update next frame
+				foreach (MonoBehaviour mb in updaters.FindAll(b => b.running && b.started))
 				{
-					if (mb.running && mb.started && !mb.destroyed)
+					if (mb.running && !mb.destroyed)
 						Messages.Call(mb, ScriptInfo.Get(mb.GetType()).Update, null);
 				}
 				Coroutines.RunPass();
