@@ -19,7 +19,6 @@ public static class PromoServer
 	static readonly object sync = new object();
 	static HttpListener listener;
 	static int port;
-	static int requests;
 
 	// The folder the files are served from.
 	public static string Root
@@ -39,12 +38,6 @@ public static class PromoServer
 		get { return port == 0 ? null : "http://127.0.0.1:" + port; }
 	}
 
-	// Requests answered since Start (any path).
-	public static int RequestCount
-	{
-		get { return Volatile.Read(ref requests); }
-	}
-
 	// Listens on 127.0.0.1:port (port 0: a free port is chosen); returns the port. A running server is stopped first.
 	public static int Start(int port)
 	{
@@ -58,7 +51,6 @@ public static class PromoServer
 			l.Start();
 			listener = l;
 			PromoServer.port = port;
-			requests = 0;
 			Task.Run(() => Serve(l));
 			return port;
 		}
@@ -118,7 +110,6 @@ public static class PromoServer
 
 	static void Answer(HttpListenerContext context)
 	{
-		Interlocked.Increment(ref requests);
 		HttpListenerResponse response = context.Response;
 		string path = context.Request.Url.AbsolutePath;
 		string file = null;

@@ -12,7 +12,6 @@ namespace UnityEngine
 		[System.NonSerialized] public int playCount;
 
 		float currentVolume = 1f;
-		bool muted;
 		AudioClip currentClip;
 		bool looping;
 		[System.NonSerialized] bool playing;
@@ -21,12 +20,6 @@ namespace UnityEngine
 		{
 			get { return currentVolume; }
 			set { currentVolume = Mathf.Clamp01(value); }
-		}
-
-		public bool mute
-		{
-			get { return muted; }
-			set { muted = value; }
 		}
 
 		public AudioClip clip

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Input: what the host set for this frame. The pointer is one mouse button (0);
-// GetMouseButtonDown/Up are true for the frame after the host's SetMouse changed `held`, GetKeyDown for the
+// GetMouseButtonUp is true for the frame after the host's SetMouse let go, GetKeyDown for the
 // frame after PressKey; these per-frame flags are cleared at the end of each frame.
 using System;
 using System.Collections.Generic;
@@ -15,23 +15,13 @@ namespace UnityEngine
 	public static class Input
 	{
 		static Vector3 pointer;
-		static bool held, down, up;
+		static bool held, up;
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
 		// Screen pixels, (0,0) at the bottom left of the Screen.
 		public static Vector3 mousePosition
 		{
 			get { return pointer; }
-		}
-
-		public static bool GetMouseButton(int button)
-		{
-			return button == 0 && held;
-		}
-
-		public static bool GetMouseButtonDown(int button)
-		{
-			return button == 0 && down;
 		}
 
 		public static bool GetMouseButtonUp(int button)
@@ -48,8 +38,6 @@ namespace UnityEngine
 		public static void SetMouse(Vector3 screenPos, bool held)
 		{
 			pointer = screenPos;
-			if (held && !Input.held)
-				down = true;
 			if (!held && Input.held)
 				up = true;
 			Input.held = held;
@@ -63,7 +51,6 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			down = false;
 			up = false;
 			keysDown.Clear();
 		}

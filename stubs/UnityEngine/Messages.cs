@@ -222,8 +222,7 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + name + " has no receiver! (object " + (Object.IsNull(go) ? "null" : go.name) + ")");
 		}
 
-		// An animation event: the method named by the event, on the animator's object; the argument is the
-		// event's parameter that fits the method's parameter type (as Unity). No receiver: ignored.
+		// An animation event: the parameterless method named by the event, on the animator's object. No receiver: ignored.
 		internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
 		{
 			if (Object.IsNull(go) || !go.activeInHierarchy || string.IsNullOrEmpty(e.functionName))
@@ -238,23 +237,11 @@ namespace UnityEngine
 					continue;
 				foreach (MethodInfo m in methods)
 				{
-					ParameterInfo[] p = m.GetParameters();
-					if (p.Length == 0)
+					if (m.GetParameters().Length == 0)
 					{
 						Call(mb, m, null);
 						break;
 					}
-					if (p.Length != 1)
-						continue;
-					Type pt = p[0].ParameterType;
-					object arg;
-					if (pt == typeof(string)) arg = e.stringParameter;
-					else if (pt == typeof(float)) arg = e.floatParameter;
-					else if (pt == typeof(int)) arg = e.intParameter;
-					else if (pt == typeof(AnimationEvent)) arg = e;
-					else continue;
-					Call(mb, m, new object[] { arg });
-					break;
 				}
 			}
 		}
