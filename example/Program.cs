@@ -90,7 +90,7 @@ public static class Host
 				float seconds;
 				if (words.Length != 2 || !float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0)
 					break;
-				Wait(seconds);
+				Engine.Run(seconds);
 				return "waited " + words[1] + " s";
 			case "show":
 				if (words.Length != 2) break;
@@ -104,22 +104,6 @@ public static class Host
 				return "loaded " + words[1];
 		}
 		return "error: unknown command: " + line;
-	}
-
-	// Runs the game that long (Engine.Run's frames of 0.02 s). In the first scene the game's check of the
-	// promotion server races the network against its own clock, so there the frames give real time a
-	// chance (20 ms each, a frame's time), as frames take real time in Unity.
-	static void Wait(float seconds)
-	{
-		int frames = (int)Math.Round(seconds / 0.02f);
-		if (frames < 1 && seconds > 0f)
-			frames = 1;
-		for (int i = 0; i < frames; i++)
-		{
-			Engine.Frame();
-			if (Engine.SceneName == Scenes.First)
-				System.Threading.Thread.Sleep(20);
-		}
 	}
 
 	static void Frames(int n)

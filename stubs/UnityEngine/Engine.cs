@@ -166,6 +166,8 @@ namespace UnityEngine
 						Messages.Call(mb, ScriptInfo.Get(mb.GetType()).LateUpdate, null);
 				}
 				ProcessDestroys();
+				if (WWW.inFlight > 0)
+					System.Threading.Thread.Sleep((int)(dt * 1000));
 			}
 			finally
 			{

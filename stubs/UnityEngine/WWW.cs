@@ -2,7 +2,8 @@
 // waits until isDone. The game's fixed server address 203.0.113.10 is never requested: when the setting
 // MD_PROMO_SERVER (e.g. http://127.0.0.1:8765) is given, that scheme+host replaces it (the cross-promotion
 // replacement server, see Plugins/PromoServer.cs); when it isn't, such a request fails at once. The device has no
-// other network: a request to any host but this machine fails at once too.
+// other network: a request to any host but this machine fails at once too. While a request is in flight, each
+// frame takes its real time (see Engine.Frame), as in Unity, so the game's own clocks don't outrun the network.
 using System;
 using System.Net.Http;
 using System.Text;
@@ -15,6 +16,7 @@ namespace UnityEngine
 		internal const string GameServerHost = "203.0.113.10";
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 
+		internal static int inFlight;
 		volatile bool done;
 		byte[] data;
 		string failure;
@@ -29,6 +31,7 @@ namespace UnityEngine
 				Finish(null, problem);
 				return;
 			}
+			System.Threading.Interlocked.Increment(ref inFlight);
 			Task.Run(() => Fetch(target));
 		}
 
@@ -75,6 +78,7 @@ namespace UnityEngine
 				problem = e is TaskCanceledException ? "Request timed out" : e.Message;
 			}
 			Finish(body, problem);
+			System.Threading.Interlocked.Decrement(ref inFlight);
 		}
 
 		void Finish(byte[] body, string problem)
