@@ -125,21 +125,28 @@ public static class Scenes
 		check.AddComponent<Preloading>();
 	}
 
-	// ---- main menu ----
-
-	static void Menu()
+	// What the menu and the map screen share: camera, sounds, achievements, banner, the UI's "Bg" with its "Shade".
+	static GameObject MenuBase(out GameObject templates, out GameObject shade)
 	{
 		Camera();
 		Sound();
 		Music();
 		B.Go("Achivement_System").AddComponent<AchivementSystem>();
-		B.Go("Data").AddComponent<DataNameMapAndAchivement>();
 		B.Go("Banner").AddComponent<UI_AdmobBannerController>();
-		GameObject templates = B.Off(B.Go("Templates"));
-
+		templates = B.Off(B.Go("Templates"));
 		GameObject bg = Ui("Bg", null);
-		GameObject shade = B.Off(Ui("Shade", bg));
+		shade = B.Off(Ui("Shade", bg));
 		shade.AddComponent<Image>().sprite = B.Sprite("Shade");
+		return bg;
+	}
+
+	// ---- main menu ----
+
+	static void Menu()
+	{
+		GameObject templates, shade;
+		GameObject bg = MenuBase(out templates, out shade);
+		B.Go("Data").AddComponent<DataNameMapAndAchivement>();
 		GameObject menuController = B.Go("MenuController");
 		MNG_MenuController controller = menuController.AddComponent<MNG_MenuController>();
 		UI_ButtonInMenu menu = bg.AddComponent<UI_ButtonInMenu>();
@@ -275,15 +282,8 @@ public static class Scenes
 
 	static void Map()
 	{
-		Camera();
-		Sound();
-		Music();
-		B.Go("Achivement_System").AddComponent<AchivementSystem>();
-		B.Go("Banner").AddComponent<UI_AdmobBannerController>();
-		GameObject templates = B.Off(B.Go("Templates"));
-		GameObject bg = Ui("Bg", null);
-		GameObject shade = B.Off(Ui("Shade", bg));
-		shade.AddComponent<Image>().sprite = B.Sprite("Shade");
+		GameObject templates, shade;
+		GameObject bg = MenuBase(out templates, out shade);
 		UI_ButtonInMenu menu = bg.AddComponent<UI_ButtonInMenu>();
 		menu.panelExit = ExitPanel(templates);
 		B.OnClick(Btn("Back", bg, -7, 4, "Back"), bg, "UI_ButtonInMenu.clickBackScene");

@@ -3,19 +3,7 @@ namespace UnityEngine.UI
 {
 	public class Image : MonoBehaviour
 	{
-		Sprite currentSprite;
-		Color currentColor = Color.white;
-
-		public Sprite sprite
-		{
-			get { return currentSprite; }
-			set { currentSprite = value; }
-		}
-
-		public Color color
-		{
-			get { return currentColor; }
-			set { currentColor = value; }
-		}
+		public Sprite sprite;
+		public Color color = Color.white;
 	}
 }

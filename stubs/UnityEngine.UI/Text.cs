@@ -3,19 +3,8 @@ namespace UnityEngine.UI
 {
 	public class Text : MonoBehaviour
 	{
-		string currentText = string.Empty;
-		Color currentColor = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
+		public string text = string.Empty;
 
-		public string text
-		{
-			get { return currentText; }
-			set { currentText = value; }
-		}
-
-		public Color color
-		{
-			get { return currentColor; }
-			set { currentColor = value; }
-		}
+		public Color color = new Color(50f / 255f, 50f / 255f, 50f / 255f, 1f);
 	}
 }

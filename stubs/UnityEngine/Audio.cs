@@ -12,8 +12,6 @@ namespace UnityEngine
 		[System.NonSerialized] public int playCount;
 
 		float currentVolume = 1f;
-		AudioClip currentClip;
-		bool looping;
 		[System.NonSerialized] bool playing;
 
 		public float volume
@@ -22,17 +20,8 @@ namespace UnityEngine
 			set { currentVolume = Mathf.Clamp01(value); }
 		}
 
-		public AudioClip clip
-		{
-			get { return currentClip; }
-			set { currentClip = value; }
-		}
-
-		public bool loop
-		{
-			get { return looping; }
-			set { looping = value; }
-		}
+		public AudioClip clip;
+		public bool loop;
 
 		// True from Play until Stop (a clip here has no length to run out).
 		public bool isPlaying

@@ -3,19 +3,7 @@ namespace UnityEngine
 {
 	public class TextMesh : Component
 	{
-		string currentText = string.Empty;
-		Color currentColor = Color.white;
-
-		public string text
-		{
-			get { return currentText; }
-			set { currentText = value; }
-		}
-
-		public Color color
-		{
-			get { return currentColor; }
-			set { currentColor = value; }
-		}
+		public string text = string.Empty;
+		public Color color = Color.white;
 	}
 }
