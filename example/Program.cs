@@ -1,6 +1,6 @@
 // The host: builds the scenes (Scenes.Build), starts at the first scene, runs frames, and plays the player's
 // typed commands, one a line:
-//   click NAME          taps the active object NAME (its Button, else its collider's mouse messages)
+//   click NAME          taps the active object NAME on screen (its Button, else its collider's mouse messages)
 //   drag NAME TARGET    presses on NAME, drags out of it onto TARGET and lets go
 //   key escape          the Escape key (Android's back)
 //   wait SECONDS        runs the game that long
@@ -120,6 +120,8 @@ public static class Host
 		if (go == null)
 			return "error: no active object " + name;
 		Vector3 at = ToScreen(go.transform.position);
+		if (!OnScreen(at))
+			return "error: " + name + " is off screen";
 		Button button = go.GetComponent<Button>();
 		Input.SetMouse(at, true);
 		if (button == null)
@@ -149,6 +151,8 @@ public static class Host
 			return "error: no active object " + targetName;
 		Vector3 from = ToScreen(go.transform.position);
 		Vector3 to = ToScreen(target.transform.position);
+		if (!OnScreen(from) || !OnScreen(to))
+			return "error: " + (OnScreen(from) ? targetName : name) + " is off screen";
 		GameObject over = ObjectUnder(target.transform.position) ?? target;
 
 		Input.SetMouse(from, true);
@@ -176,6 +180,12 @@ public static class Host
 		Camera cam = Camera.main;
 		Vector3 p = cam != null ? cam.WorldToScreenPoint(world) : world;
 		return new Vector3(p.x, p.y, 0);
+	}
+
+	// A player touches only what the camera shows.
+	static bool OnScreen(Vector3 p)
+	{
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	static readonly string[] mouseMessages = { "OnMouseDown", "OnMouseUp", "OnMouseUpAsButton", "OnMouseEnter", "OnMouseExit", "OnMouseOver", "OnMouseDrag" };

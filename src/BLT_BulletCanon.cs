@@ -96,6 +96,7 @@ public class BLT_BulletCanon : MonoBehaviour {
 								enemyvec = new Vector2(0,0);
 							}
 						}
+						if(enemy != null)
 						grav = 2*Mathf.Abs(bullet.transform.position.y - enemy.transform.position.y - enemyvec.y*timeShow)/(timeShow*timeShow);
 					}
 					if(velocity.x > 0)

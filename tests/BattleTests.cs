@@ -40,6 +40,13 @@ public class BattleTests : GameTest
 			string tower = Get<TowerCanonScript>("WoodTower").towerPrefab[k].name;
 			Assert.True(Active(tower), tower);
 			Play("wait 3");
+			if (k == 0) // the Volcano's shell leaves as its target is gone: it falls on
+			{
+				GameObject shell = GameObject.Find(tower).GetComponentInChildren<TW_CanonTower>().bullets[0];
+				shell.GetComponent<BLT_BulletCanon>().enemy = null;
+				shell.SetActive(true);
+				Play("wait 1");
+			}
 			Assert.True(Live(true).Any(m => m.currentHealth < m.health) || Text("textScore") != "0", tower);
 		}
 	}
@@ -83,7 +90,7 @@ public class BattleTests : GameTest
 	public void MonsterDropsArePickedUpAndItsDeathScoresAndBuildsTowardATower()
 	{
 		Game();
-		Play("wait 5");
+		Play("wait 8");
 		Monster m = Live()[0];
 		ITM_DropMoney gold = m.goldDrop.GetComponent<ITM_DropMoney>();
 		ITM_DropStoneSpecial gem = m.stoneDroppedSpecial.GetComponent<ITM_DropStoneSpecial>();

@@ -31,7 +31,8 @@ public class FieldTests : GameTest
 		return int.Parse(((Dictionary<string, object>)list[index])[key].ToString());
 	}
 
-	// Job 15: 25 x 15 cells "cellX:Y" on the grid, tagged "Land" and "Cell" as the map's DataMap file says.
+	// Job 15: 25 x 15 cells "cellX:Y" on the grid, tagged "Land" and "Cell" as the map's DataMap file says; their
+	// grid shows only while the settings' ShowGrid is ticked.
 	[Fact]
 	public void MapDrawsTheGridTaggedFromItsDataFile()
 	{
@@ -49,23 +50,27 @@ public class FieldTests : GameTest
 				SameSpot(M_Common.convertCoordinatesToPosition(x, y, 0), At("cell" + key));
 				Assert.Equal(tags.TryGetValue(key, out tag) ? tag : "Untagged", GameObject.Find("cell" + key).tag);
 			}
+		Assert.False(GameObject.Find("cell0:0").GetComponent<SpriteRenderer>().enabled);
+		Play("click btSetting", "click ShowGrid", "click BackToGame");
+		Assert.True(GameObject.Find("cell0:0").GetComponent<SpriteRenderer>().enabled);
 	}
 
 	// Job 16: a round's monsters spawn on the map's path with health and score times the difficulty; the
-	// turn counter runs; the next-wave button calls the next round early and is counted.
+	// turn counter runs; the next-wave button calls the next round early (two groups on one path) and is counted.
 	[Fact]
 	public void WavesSpawnOnThePathTimesDifficultyAndNextWaveButtonCallsARoundEarly()
 	{
-		Level("1/1.5");
+		Level("3/1.5");
 		Play("wait 4");
 		Assert.Equal("1/3", Text("textTurn"));
 		Monster m = GameObject.Find("BATMAN").GetComponent<Monster>();
 		Assert.Equal(150f, m.health, 3);
 		Assert.Equal(15, m.score);
-		SameSpot(At("cell0:7"), m.listPointToWay[1]);
-		SameSpot(At("cell24:7"), m.listPointToWay[m.listPointToWay.Count - 2]);
+		SameSpot(At("cell0:11"), m.listPointToWay[1]);
+		SameSpot(At("cell24:11"), m.listPointToWay[m.listPointToWay.Count - 2]);
 		Play("wait 5", "click ButtonSpawn", "wait 2");
 		Assert.Equal("2/3", Text("textTurn"));
+		Assert.Single(Engine.FindAny("LineArrow").GetComponent<M_LineArrow>().ways);
 		Assert.Equal(1, Variable(1, "c_CallOutMonster"));
 	}
 

@@ -20,7 +20,10 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
+		string log = Path.Combine(data, "player.log");
+		string logged = File.Exists(log) ? File.ReadAllText(log) : string.Empty;
 		try { Directory.Delete(data, true); } catch (IOException) { }
+		Assert.DoesNotContain("[Exception]", logged);
 	}
 
 	protected string DataPath { get { return data; } }

@@ -8,7 +8,7 @@ public class MapShopTests : GameTest
 	{
 		ToMenu();
 		PlayerPrefs.SetString("GM", Encryption.Encrypt(gold + ""));
-		Play("click Start", "click Map1", "click Upgrade");
+		Play("click Start", "click Map1", "wait 1", "click Upgrade", "wait 1");
 	}
 
 	static float ReadyY()
@@ -16,7 +16,7 @@ public class MapShopTests : GameTest
 		return GameObject.Find("PanelReady").transform.position.y;
 	}
 
-	// Job 10: a locked map leaves the panel away; an unlocked one slides it in with its data; Start stores the choice.
+	// Job 10: a locked map leaves the panel away (its Start out of reach); an unlocked one slides it in with its data; Start stores the choice.
 	[Fact]
 	public void OnlyUnlockedMapsOpenTheReadyPanelAndStartStoresMapAndDifficulty()
 	{
@@ -25,6 +25,7 @@ public class MapShopTests : GameTest
 		M_Common.saveHighScore(2, 50, 2);
 		Play("click Start", "click Map3", "wait 1");
 		Assert.Equal(10f, ReadyY());
+		Assert.Contains("error: Start is off screen", Host.Command("click Start"));
 		Play("click Map2", "wait 1");
 		Assert.Equal(0f, ReadyY());
 		Assert.Equal("TRAIL FOREST", Text("NameMap"));
@@ -57,18 +58,18 @@ public class MapShopTests : GameTest
 		Assert.Equal(70 * 1.1f, GameObject.Find("ChaosTower").GetComponent<TW_Effect>().fixDamage, 3);
 	}
 
-	// Job 12: pick-up is bought once (a second buy shows its notice); health and stone levels are stored and the
-	// next game starts with one more heart and one more of each gem.
+	// Job 12: health and stone levels are stored; pick-up is bought at its price, its gold stored at once, and
+	// only once (a second buy shows its notice); the next game starts with one more heart and one more of each gem.
 	[Fact]
 	public void ExtraItemsAreStoredAndAppliedInTheNextGamePickUpBoughtOnce()
 	{
-		OpenShop(2000);
+		OpenShop(1200);
+		Play("click Shophealth", "click UpgradeExtra", "click Shopstone", "click UpgradeExtra");
 		Play("click PickUp", "click BuyPickUp", "click BuyPickUp");
 		Assert.Equal("true", Pref("PickUp"));
-		Assert.Equal("1500", Text("TextMoney"));
+		Assert.Equal("500", Pref("GM"));
 		Assert.True(Active("PickUpBought(Clone)"));
-		Play("click Shophealth", "click UpgradeExtra", "click Shopstone", "click UpgradeExtra", "click BackInPanelShop");
-		Assert.Equal("1300", Pref("GM"));
+		Play("click BackInPanelShop");
 		Assert.Equal("{\"health\":1,\"stone\":1,\"autopick\":0}", Pref("DataInformation"));
 		Play("click Start", "wait 6");
 		Assert.Equal("11", Text("textHealth"));

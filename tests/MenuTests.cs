@@ -48,7 +48,7 @@ public class MenuTests : GameTest
 		Assert.Equal("false", PlayerPrefs.GetString("StatusSound"));
 		Assert.Equal("false", PlayerPrefs.GetString("Vibrate"));
 		Assert.Equal("On", PlayerPrefs.GetString("Grid"));
-		Play("click BackSettings", "click Settings");
+		Play("click BackSettings", "wait 0.5", "click Settings");
 		Assert.False(music.isPlaying);
 		Play("click Sound");
 		Assert.True(music.isPlaying);
@@ -99,10 +99,11 @@ public class MenuTests : GameTest
 		Assert.False(Active("Exit"));
 	}
 
-	// Job 6: Rate opens the game's store page; Reset clears every stored value.
+	// Job 6: Rate opens the game's store page; Reset clears every stored value, the play counters too.
 	[Fact]
 	public void RateOpensStorePageAndResetClearsData()
 	{
+		PlayerPrefs.SetString("Variable", Encryption.Encrypt("[{\"c_KillMonster\":5}]"));
 		ToMenu();
 		Play("click Rate");
 		Assert.Equal("https://play.google.com/store/apps/details?id=com.torvafen.monsterdefends", Application.OpenedUrls[0]);
@@ -110,6 +111,8 @@ public class MenuTests : GameTest
 		Play("click Settings", "click Reset");
 		Assert.Equal("", PlayerPrefs.GetString("NameMaps"));
 		Assert.Equal("", PlayerPrefs.GetString("NU"));
+		Play("click BackSettings", "wait 0.5", "click Start");
+		Assert.Contains("{\"c_KillMonster\":0}", Pref("Variable"));
 	}
 
 	// Job 8: the guide's left and right choices open the tower and monster pages; the tutorial is reachable.

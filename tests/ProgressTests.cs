@@ -31,7 +31,7 @@ public class ProgressTests : GameTest
 		Play("click 1/ButtonAchi", "click 4/ButtonAchi", "click 4/ButtonAchi");
 		Assert.Equal("10", Text("TextGold"));
 		Assert.Equal("10", Pref("GM"));
-		Play("click BackAchievement", "click Achievement", "click 4/ButtonAchi");
+		Play("click BackAchievement", "wait 0.5", "click Achievement", "click 4/ButtonAchi");
 		Assert.Contains("sprite=RewardReceived", Play("show 4/ButtonAchi"));
 		Assert.Equal("10", Pref("GM"));
 	}

@@ -6,10 +6,13 @@ public class AchivementSystem : MonoBehaviour {
 
 	/* @var variables - the 23 counters of "Variable", in their stored order */
 	private List<object> variables;
+	/* @var stored - the counters were read from "Variable" (a reset clears it) */
+	private bool stored;
 
 	// Load the counters before any other script can count or save
 	void Awake () {
 		string data = PlayerPrefs.GetString ("Variable", string.Empty);
+		stored = !data.Equals (string.Empty);
 		if (data.Equals (string.Empty)) {
 			data = "[{\"c_KillMonster\":0},{\"c_CallOutMonster\":0},{\"c_SetFullTower\":0},{\"c_StoneThrow\":0},{\"c_Star\":0},{\"c_Pass\":0},{\"c_Demolition\":0},{\"c_DiffentTowerInOneGame\":0},{\"c_StoneInGame\":0},{\"c_TowerInOneGame\":0},{\"c_FirstThunderTower\":0},{\"c_FirstVolcanoTower\":0},{\"c_FirstFrozenTower\":0},{\"c_MonsterKillByThunder\":0},{\"c_MonsterKillByIce\":0},{\"c_MonsterKillByFire\":0},{\"c_MonsterKillByChaos\":0},{\"c_UpgradeFullThunder\":0},{\"c_UpgradeFullIce\":0},{\"c_UpgradeFullFire\":0},{\"c_Easy\":0},{\"c_Normal\":0},{\"c_Hard\":0}]";
 		} else {
@@ -22,6 +25,10 @@ public class AchivementSystem : MonoBehaviour {
 	 * Stores the counters back in "Variable" (called when the scene is left)
 	 * */
 	public void saveData () {
+		// after a reset the counters start again from zero
+		if (stored && PlayerPrefs.GetString ("Variable", string.Empty).Equals (string.Empty)) {
+			Awake ();
+		}
 		string json = Json.Serialize (variables);
 		PlayerPrefs.SetString ("Variable", Encryption.Encrypt (json));
 		PlayerPrefs.Save ();

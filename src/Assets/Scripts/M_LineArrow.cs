@@ -39,6 +39,7 @@ public class M_LineArrow : MonoBehaviour {
 			if (num < numberArrow) {
 				for (int i = 0; i < numberArrow - num; i++) {
 					arrow = Instantiate(arrowPrefab) as GameObject;
+					arrow.SetActive(false);
 					arrow.transform.parent = arrowStack.transform;
 					arrows.Add(arrow);
 				}

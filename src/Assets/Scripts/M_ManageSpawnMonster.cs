@@ -174,7 +174,7 @@ public class M_ManageSpawnMonster : MonoBehaviour {
 			pathWay [i] = temp [i].path;
 			countMutation = temp [i].mutations;
 			direc.GetComponent<M_Direction>().listPoints = listWays[temp[i].path] as List<object>;
-			if (!point.Contains(getPointInMap (listWays[temp[i].path] as List<object>))) {
+			if (System.Array.IndexOf (pathWay, pathWay [i]) == i) {
 				point.Add (getPointInMap (listWays [temp [i].path] as List<object>));
 			}
 		}

@@ -36,7 +36,7 @@ public class UI_ButtonPickUp : MonoBehaviour {
 	private void clickPickUp(){
 		Text textGold = GameObject.Find ("TextMoney").GetComponent<Text> ();
 		int money = int.Parse (textGold.text);
-		if (money > needGold) {
+		if (money >= needGold) {
 			string check = PlayerPrefs.GetString ("PickUp", "false");
 			if (check.Equals ("false")) {
 				check = "true";
@@ -44,6 +44,7 @@ public class UI_ButtonPickUp : MonoBehaviour {
 				PlayerPrefs.Save ();
 				money -= needGold;
 				textGold.text = money + string.Empty;
+				PlayerPrefs.SetString ("GM", Encryption.Encrypt (textGold.text));
 
 			}else{
 				GameObject tmp = Instantiate (panelNotiPickUp) as GameObject;
