@@ -55,11 +55,6 @@ public static class Host
 		return Flush();
 	}
 
-	public static bool Quit
-	{
-		get { return Application.QuitRequested; }
-	}
-
 	static string Flush()
 	{
 		string s = output.ToString();
@@ -219,14 +214,11 @@ public static class Host
 			Vector3 s = c.transform.lossyScale;
 			Vector2 size = new Vector2(1, 1), offset = Vector2.zero;
 			BoxCollider2D box = c as BoxCollider2D;
-			CircleCollider2D circle = c as CircleCollider2D;
 			if (box != null)
 			{
 				size = box.size;
 				offset = box.offset;
 			}
-			else if (circle != null)
-				size = new Vector2(circle.radius * 2, circle.radius * 2);
 			float w = Mathf.Abs(size.x * s.x), h = Mathf.Abs(size.y * s.y);
 			float cx = p.x + offset.x * s.x, cy = p.y + offset.y * s.y;
 			if (Mathf.Abs(world.x - cx) > w / 2 || Mathf.Abs(world.y - cy) > h / 2)
@@ -362,7 +354,7 @@ public static class Program
 		StartPromoServer();
 		Console.Write(Host.Start());
 		string line;
-		while (!Host.Quit && (line = Console.ReadLine()) != null)
+		while ((line = Console.ReadLine()) != null)
 			Console.Write(Host.Command(line));
 		PromoServer.Stop();
 	}

@@ -213,11 +213,13 @@ public class BattleTests : GameTest
 	[Fact]
 	public void LowerScoreWinGivesFewerStarsAndKeepsTheBest()
 	{
+		ToMenu();
+		M_Common.saveHighScore(1, 80, 3);
 		PlayerPrefs.SetString("GML", Encryption.Encrypt("3"));
 		Game();
 		WinKilling("DEVIL", 2);
 		Assert.Equal("63", Text("textScore"));
-		Assert.Contains("\"Score\":90,\"Star\":3", Pref("NameMaps"));
+		Assert.Contains("\"Score\":80,\"Star\":3", Pref("NameMaps"));
 		Assert.Equal("3", Pref("GML"));
 	}
 

@@ -13,7 +13,8 @@ public class StartTests : GameTest
 		string stored = PlayerPrefs.GetString("NameMaps", string.Empty);
 		Assert.DoesNotContain("VALLEY OF BEGIN", stored);
 		Assert.Contains("VALLEY OF BEGIN", Pref("NameMaps"));
-		Assert.Equal(39, M_Common.contentAllAchivement().Count);
+		Assert.DoesNotContain("First blood", PlayerPrefs.GetString("Achivements"));
+		Assert.Equal(39, (MiniJSON.Json.Deserialize(Pref("Achivements")) as List<object>).Count);
 		M_Common.saveHighScore(1, 50, 2);
 		Play("click Start", "click Back");
 		Assert.Equal("MenuScene", Engine.SceneName);

@@ -1,12 +1,6 @@
 using UnityEngine;
 
-// The map is shown at one zoom: the zoom the scripts read is MNG_WorldController1.currentZoom, kept at 1 here.
+// The map is shown at one zoom: the zoom the scripts read, MNG_WorldController1.currentZoom, stays 1.
 public class MNG_ZoomController : MonoBehaviour
 {
-    // Use this for initialization
-    void Start()
-    {
-        MNG_WorldController1 world = FindObjectOfType(typeof(MNG_WorldController1)) as MNG_WorldController1;
-        world.currentZoom = 1f;
-    }
 }

@@ -56,7 +56,6 @@ public class UM_PurchaseResult
 public class UM_BillingConnectionResult
 {
 	public bool isSuccess;
-	public string message = string.Empty;
 }
 
 public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
@@ -79,7 +78,7 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 	IEnumerator AnswerConnect()
 	{
 		yield return null;
-		var result = new UM_BillingConnectionResult { isSuccess = false, message = "Billing is not available" };
+		var result = new UM_BillingConnectionResult { isSuccess = false };
 		if (OnBillingConnectFinishedAction != null)
 			OnBillingConnectFinishedAction(result);
 	}

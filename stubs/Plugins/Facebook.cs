@@ -1,22 +1,19 @@
 // Stand-in for the Facebook Unity SDK's loader pieces (FB.CompiledFacebookLoader, Facebook.IFacebook,
-// Facebook.IOSFacebook, Facebook.FBComponentFactory). There is no Facebook service here: the loader only hands
-// the platform's (empty) IFacebook component to FB, which the game never signs in with.
+// Facebook.IOSFacebook, Facebook.FBComponentFactory). There is no Facebook service here: the loader only makes
+// the platform's (empty) IFacebook component, which the game never signs in with.
 using UnityEngine;
 using Facebook;
 
 public sealed class FB
 {
-	// The platform's Facebook implementation, set by the loader.
-	static IFacebook facebook;
-
-	// Base of the per-platform loaders: on Start it gives FB the platform's implementation, then goes.
+	// Base of the per-platform loaders: on Start it makes the platform's implementation, then goes.
 	public abstract class CompiledFacebookLoader : MonoBehaviour
 	{
 		protected abstract IFacebook fb { get; }
 
 		void Start()
 		{
-			facebook = fb;
+			_ = fb;
 			Destroy(this);
 		}
 	}

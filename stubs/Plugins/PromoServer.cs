@@ -26,12 +26,6 @@ public static class PromoServer
 		get { return Path.Combine(AppContext.BaseDirectory, "promo"); }
 	}
 
-	// The port listened on (0 when stopped).
-	public static int Port
-	{
-		get { return port; }
-	}
-
 	// The base address to put in MD_PROMO_SERVER, e.g. "http://127.0.0.1:8765" (null when stopped).
 	public static string Url
 	{
@@ -114,11 +108,7 @@ public static class PromoServer
 		string path = context.Request.Url.AbsolutePath;
 		string file = null;
 		string type = null;
-		if (context.Request.HttpMethod != "GET" && context.Request.HttpMethod != "HEAD")
-		{
-			response.StatusCode = 405;
-		}
-		else if (path == ListPath)
+		if (path == ListPath)
 		{
 			file = Path.Combine(Root, "apps.json");
 			type = "application/json; charset=utf-8";
@@ -140,10 +130,9 @@ public static class PromoServer
 			response.StatusCode = 200;
 			response.ContentType = type;
 			response.ContentLength64 = body.Length;
-			if (context.Request.HttpMethod == "GET")
-				response.OutputStream.Write(body, 0, body.Length);
+			response.OutputStream.Write(body, 0, body.Length);
 		}
-		else if (response.StatusCode != 405)
+		else
 		{
 			response.StatusCode = 404;
 		}

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application (and the NetworkReachability enum): scene loading goes to Engine.LoadScene;
-// OpenURL and Quit are recorded for the host and tests; the data folder comes from the MD_DATA_PATH setting;
+// OpenURL is recorded for the host and tests; the data folder comes from the MD_DATA_PATH setting;
 // the network counts as reachable only when the cross-promotion server setting MD_PROMO_SERVER is given.
 using System;
 using System.Collections.Generic;
@@ -18,9 +18,6 @@ namespace UnityEngine
 	{
 		// Every address given to OpenURL, in order (for the host and tests).
 		public static List<string> OpenedUrls = new List<string>();
-
-		// Set by Quit().
-		public static bool QuitRequested;
 
 		public static void LoadLevel(string name)
 		{
@@ -66,18 +63,10 @@ namespace UnityEngine
 			}
 		}
 
-		// A fresh start (Engine.Reset): nothing opened, no quit asked.
+		// A fresh start (Engine.Reset): nothing opened.
 		internal static void ResetRun()
 		{
 			OpenedUrls.Clear();
-			QuitRequested = false;
-		}
-
-		public static void Quit()
-		{
-			QuitRequested = true;
-			PlayerPrefs.Flush();
-			Console.WriteLine("Quit");
 		}
 	}
 }

@@ -1,15 +1,10 @@
-// Stand-in for Unity's script attributes. SerializeField marks a private field that Instantiate copies.
+// Stand-in for Unity's script attributes.
 using System;
 
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
 	{
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's AudioSource and AudioClip: nothing is heard; plays are counted (playCount) so the host
-// and tests can see them. Like Unity, a disabled or inactive source does not play.
+// Stand-in for Unity's AudioSource and AudioClip: nothing is heard; a source plays until stopped. Like Unity, a
+// disabled or inactive source does not play.
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -8,9 +8,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		// Number of Play and PlayOneShot calls that played (a copy made by Instantiate starts at 0).
-		[System.NonSerialized] public int playCount;
-
 		float currentVolume = 1f;
 		[System.NonSerialized] bool playing;
 
@@ -37,7 +34,6 @@ namespace UnityEngine
 				return;
 			}
 			playing = true;
-			playCount++;
 		}
 
 		public void Stop()
@@ -53,11 +49,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			if (!CanPlay())
-			{
 				Debug.LogWarning("Can not play a disabled audio source");
-				return;
-			}
-			playCount++;
 		}
 
 		bool CanPlay()

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Object.Instantiate: copies a whole GameObject hierarchy (objects, transforms, components).
 // Each component is a new instance (so its non-serialized fields get their initializers, as in Unity), then its
-// fields are copied: for the game's scripts the public and [SerializeField] instance fields of the types Unity
-// serializes (no Dictionary, object, delegate...; null arrays/lists become empty, as Unity's serializer makes
+// fields are copied: for the game's scripts the public instance fields of the types Unity serializes (no
+// Dictionary, object, delegate, class of the game...; null arrays/lists become empty, as Unity's serializer makes
 // them); for the stand-in types (this assembly) every instance field but [NonSerialized] and readonly ones.
 // References to Objects inside the original hierarchy point at the clone's own parts; arrays and List<T> are
 // new (elements remapped); a value with an internal CloneValue() hook gets that copy; other references are shared.
@@ -40,7 +40,7 @@ namespace UnityEngine
 				foreach (KeyValuePair<Object, Object> kv in map)
 				{
 					if (kv.Key is Component && !(kv.Key is Transform))
-						CopyFields(kv.Key, kv.Value, kv.Key.GetType(), map, 0);
+						CopyFields(kv.Key, kv.Value, kv.Key.GetType(), map);
 				}
 				root.name = srcRoot.name + "(Clone)";
 				root.tr.localPos = place ? position : srcRoot.tr.position;
@@ -100,7 +100,7 @@ namespace UnityEngine
 			return t.Assembly != engineAssembly;
 		}
 
-		static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map, int depth)
+		static void CopyFields(object src, object dst, Type type, Dictionary<Object, Object> map)
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component)
 				&& t != typeof(Object) && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
@@ -110,11 +110,10 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
-					if (game && ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || !IsSerializable(f.FieldType, true)))
+					if (game && (!f.IsPublic || !IsSerializable(f.FieldType, true)))
 						continue;
-					object value;
-					if (Convert(f.GetValue(src), f.FieldType, map, game, depth, out value)
-						&& (value == null ? !f.FieldType.IsValueType : f.FieldType.IsInstanceOfType(value)))
+					object value = Convert(f.GetValue(src), f.FieldType, map, game);
+					if (value == null ? !f.FieldType.IsValueType : f.FieldType.IsInstanceOfType(value))
 						f.SetValue(dst, value);
 				}
 			}
@@ -140,83 +139,47 @@ namespace UnityEngine
 				if (e != null)
 					return IsSerializable(e, false);
 			}
-			if (t.IsArray || t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t))
-				return false;
-			if (t.Assembly == engineAssembly)
-				return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
-			if (t.Namespace != null && t.Namespace.StartsWith("System"))
-				return false;
-			return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType;
+			return t.IsValueType && t.Assembly == engineAssembly;
 		}
 
-		static bool Convert(object v, Type declared, Dictionary<Object, Object> map, bool game, int depth, out object result)
+		static object Convert(object v, Type declared, Dictionary<Object, Object> map, bool game)
 		{
-			result = v;
 			if (v == null)
 			{
-				if (game)
-				{
-					if (declared.IsArray)
-						result = Array.CreateInstance(declared.GetElementType(), 0);
-					else if (ListElement(declared) != null)
-						result = Activator.CreateInstance(declared);
-				}
-				return true;
+				if (game && declared.IsArray)
+					return Array.CreateInstance(declared.GetElementType(), 0);
+				if (game && ListElement(declared) != null)
+					return Activator.CreateInstance(declared);
+				return null;
 			}
 			Object o = v as Object;
 			if ((object)o != null)
 			{
 				Object m;
-				if (map.TryGetValue(o, out m))
-					result = m;
-				return true;
+				return map.TryGetValue(o, out m) ? m : v;
 			}
 			Type vt = v.GetType();
 			if (vt.IsPrimitive || vt.IsEnum || v is string || vt.IsValueType)
-				return true;
+				return v;
 			if (vt.IsArray && vt.GetArrayRank() == 1)
 			{
 				Array a = (Array)v;
 				Type e = vt.GetElementType();
 				Array copy = Array.CreateInstance(e, a.Length);
 				for (int i = 0; i < a.Length; i++)
-				{
-					object ev;
-					if (Convert(a.GetValue(i), e, map, game, depth + 1, out ev))
-						copy.SetValue(ev, i);
-				}
-				result = copy;
-				return true;
+					copy.SetValue(Convert(a.GetValue(i), e, map, game), i);
+				return copy;
 			}
 			Type le = ListElement(vt);
 			if (le != null)
 			{
 				IList list = (IList)Activator.CreateInstance(vt);
 				foreach (object item in (IList)v)
-				{
-					object ev;
-					list.Add(Convert(item, le, map, game, depth + 1, out ev) ? ev : null);
-				}
-				result = list;
-				return true;
+					list.Add(Convert(item, le, map, game));
+				return list;
 			}
 			MethodInfo hook = vt.GetMethod("CloneValue", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (hook != null)
-			{
-				result = hook.Invoke(v, null);
-				return true;
-			}
-			if (game)
-			{
-				// A [Serializable] class of the game: a new instance with its fields copied (Unity's depth limit 7).
-				if (depth >= 7 || !IsSerializable(vt, false))
-					return false;
-				object copy = Activator.CreateInstance(vt, true);
-				CopyFields(v, copy, vt, map, depth + 1);
-				result = copy;
-				return true;
-			}
-			return true;
+			return hook != null ? hook.Invoke(v, null) : v;
 		}
 	}
 }

@@ -1,6 +1,6 @@
-// Stand-in for Unity's 2D colliders (Collider2D, BoxCollider2D, CircleCollider2D, PolygonCollider2D) and Bounds.
+// Stand-in for Unity's 2D colliders (Collider2D, BoxCollider2D, PolygonCollider2D) and Bounds.
 // A collider is an axis-aligned world box (rotation ignored): center = transform.position + offset * lossyScale,
-// size = size * |lossyScale| (a circle: its bounding square; a polygon: its points' bounds, else 1 x 1).
+// size = size * |lossyScale| (a polygon: 1 x 1).
 // Every overlapping pair counts as a trigger pair (Triggers.cs), as the scenes carry no Rigidbody2D.
 using System;
 
@@ -17,17 +17,12 @@ namespace UnityEngine
 			get { return new Vector2(1f, 1f); }
 		}
 
-		internal virtual Vector2 LocalCenter
-		{
-			get { return offset; }
-		}
-
 		internal void WorldBox(out float minX, out float minY, out float maxX, out float maxY)
 		{
 			Transform t = transform;
 			Vector3 s = t.lossyScale;
 			Vector3 p = t.position;
-			Vector2 c = LocalCenter;
+			Vector2 c = offset;
 			Vector2 size = LocalSize;
 			float cx = p.x + c.x * s.x, cy = p.y + c.y * s.y;
 			float hx = Math.Abs(size.x * s.x) * 0.5f, hy = Math.Abs(size.y * s.y) * 0.5f;
@@ -49,54 +44,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-
-		internal override Vector2 LocalSize
-		{
-			get { return new Vector2(radius * 2f, radius * 2f); }
-		}
-	}
-
+	// Its outline isn't kept: a 1 x 1 box.
 	public class PolygonCollider2D : Collider2D
 	{
-		// The outline, in local space; none: a 1 x 1 box.
-		public Vector2[] points;
-
-		void Bounds2D(out Vector2 min, out Vector2 max)
-		{
-			min = new Vector2(-0.5f, -0.5f);
-			max = new Vector2(0.5f, 0.5f);
-			if (points == null || points.Length == 0)
-				return;
-			min = max = points[0];
-			foreach (Vector2 q in points)
-			{
-				min = new Vector2(Math.Min(min.x, q.x), Math.Min(min.y, q.y));
-				max = new Vector2(Math.Max(max.x, q.x), Math.Max(max.y, q.y));
-			}
-		}
-
-		internal override Vector2 LocalSize
-		{
-			get
-			{
-				Vector2 min, max;
-				Bounds2D(out min, out max);
-				return max - min;
-			}
-		}
-
-		internal override Vector2 LocalCenter
-		{
-			get
-			{
-				Vector2 min, max;
-				Bounds2D(out min, out max);
-				return offset + (min + max) * 0.5f;
-			}
-		}
 	}
 
 	public struct Bounds

@@ -1,7 +1,7 @@
 // Stand-in for Unity's coroutines: YieldInstruction, WaitForSeconds (scaled time), Coroutine, and the scheduler
 // the frame runs after Update. A coroutine runs at once up to its first yield; it waits on null (next frame),
-// WaitForSeconds, a nested IEnumerator (run at once, inline), a Coroutine (until it ends) or an IYieldWait
-// (WWW, AsyncOperation). It stops when its script's object is deactivated or destroyed.
+// WaitForSeconds or an IYieldWait (WWW, AsyncOperation). It stops when its script's object is deactivated or
+// destroyed.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,14 +26,11 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
-		internal string methodName;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal bool done;
 
 		internal int resumeFrame;
 		internal double resumeTime;
-		internal Coroutine waitFor;
 		internal IYieldWait waitOn;
 
 		internal Coroutine()
@@ -60,9 +57,7 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.owner = mb;
-			co.root = routine;
-			co.methodName = methodName;
-			co.stack.Push(routine);
+			co.routine = routine;
 			if (mb.routines == null)
 				mb.routines = new List<Coroutine>();
 			mb.routines.Add(co);
@@ -71,7 +66,7 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static Coroutine StartByName(MonoBehaviour mb, string methodName, object value, bool hasValue)
+		internal static Coroutine StartByName(MonoBehaviour mb, string methodName)
 		{
 			List<MethodInfo> methods = ScriptInfo.Get(mb.GetType()).Find(methodName);
 			if (methods != null)
@@ -80,13 +75,12 @@ namespace UnityEngine
 				{
 					if (!typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
 						continue;
-					int n = m.GetParameters().Length;
-					if (n > 1 || (n == 1) != hasValue)
+					if (m.GetParameters().Length != 0)
 						continue;
 					IEnumerator routine;
 					try
 					{
-						routine = (IEnumerator)m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, hasValue ? new object[] { value } : null, null);
+						routine = (IEnumerator)m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
 					}
 					catch (Exception ex)
 					{
@@ -103,61 +97,32 @@ namespace UnityEngine
 		// Runs the coroutine until it yields something to wait for, or ends.
 		static void Step(Coroutine co)
 		{
-			co.waitFor = null;
 			co.waitOn = null;
 			co.resumeTime = 0;
-			while (!co.done)
+			bool more;
+			try
 			{
-				IEnumerator top = co.stack.Peek();
-				bool more;
-				try
-				{
-					more = top.MoveNext();
-				}
-				catch (Exception ex)
-				{
-					Messages.ReportException(ex, co.owner);
-					Finish(co);
-					return;
-				}
-				if (co.done)
-					return;
-				if (!more)
-				{
-					co.stack.Pop();
-					if (co.stack.Count == 0)
-					{
-						Finish(co);
-						return;
-					}
-					continue;
-				}
-				object y = top.Current;
-				co.resumeFrame = Time.frameCount + 1;
-				if (y is IEnumerator)
-				{
-					co.stack.Push((IEnumerator)y);
-					continue;
-				}
-				if (y is Coroutine)
-				{
-					Coroutine other = (Coroutine)y;
-					if (!other.done)
-						co.waitFor = other;
-					return;
-				}
-				if (y is WaitForSeconds)
-				{
-					co.resumeTime = Time.timeExact + ((WaitForSeconds)y).seconds;
-					return;
-				}
-				if (y is IYieldWait)
-				{
-					co.waitOn = (IYieldWait)y;
-					return;
-				}
-				return; // null or anything else: the next frame
+				more = co.routine.MoveNext();
 			}
+			catch (Exception ex)
+			{
+				Messages.ReportException(ex, co.owner);
+				Finish(co);
+				return;
+			}
+			if (co.done)
+				return;
+			if (!more)
+			{
+				Finish(co);
+				return;
+			}
+			object y = co.routine.Current;
+			co.resumeFrame = Time.frameCount + 1;
+			if (y is WaitForSeconds)
+				co.resumeTime = Time.timeExact + ((WaitForSeconds)y).seconds;
+			else
+				co.waitOn = y as IYieldWait; // null or anything else: the next frame
 		}
 
 		static void Finish(Coroutine co)
@@ -172,8 +137,6 @@ namespace UnityEngine
 			if (Time.frameCount < co.resumeFrame)
 				return false;
 			if (co.resumeTime > 0 && Time.timeExact + 1e-6 < co.resumeTime)
-				return false;
-			if (co.waitFor != null && !co.waitFor.done)
 				return false;
 			if (co.waitOn != null && co.waitOn.KeepWaiting)
 				return false;
@@ -200,18 +163,12 @@ namespace UnityEngine
 			all.RemoveAll(c => c.done);
 		}
 
-		internal static void Stop(MonoBehaviour mb, Predicate<Coroutine> which)
+		internal static void StopOwnedBy(MonoBehaviour mb)
 		{
 			if (mb == null || mb.routines == null)
 				return;
 			foreach (Coroutine co in mb.routines.ToArray())
-				if (which(co))
-					Finish(co);
-		}
-
-		internal static void StopOwnedBy(MonoBehaviour mb)
-		{
-			Stop(mb, c => true);
+				Finish(co);
 		}
 
 		internal static void Clear()

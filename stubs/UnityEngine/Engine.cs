@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop and scene manager: the host API (SceneBuilder, LoadScene, Frame, Run, Reset,
-// FindAny, Prefab) and the objects' life cycle (Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate,
-// OnDisable, OnDestroy; deferred Destroy; scene loads). See spec/HOSTAPI.md.
+// FindAny, Prefab) and the objects' life cycle (Awake, OnEnable, Start, Update, FixedUpdate, OnDisable,
+// OnDestroy; deferred Destroy; scene loads).
 using System;
 using System.Collections.Generic;
 
@@ -34,7 +34,6 @@ namespace UnityEngine
 		internal static readonly List<GameObject> assetObjects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> updaters = new List<MonoBehaviour>();
 		internal static readonly List<MonoBehaviour> fixedUpdaters = new List<MonoBehaviour>();
-		internal static readonly List<MonoBehaviour> lateUpdaters = new List<MonoBehaviour>();
 		internal static readonly List<Animator> animators = new List<Animator>();
 		internal static readonly List<Collider2D> colliders = new List<Collider2D>();
 		internal static readonly List<Camera> cameras = new List<Camera>();
@@ -160,11 +159,6 @@ namespace UnityEngine
 				Coroutines.RunPass();
 				foreach (Animator a in animators.ToArray())
 					a.Advance(Time.deltaTime);
-				foreach (MonoBehaviour mb in lateUpdaters.ToArray())
-				{
-					if (mb.running && mb.started && !mb.destroyed)
-						Messages.Call(mb, ScriptInfo.Get(mb.GetType()).LateUpdate, null);
-				}
 				ProcessDestroys();
 				if (WWW.inFlight > 0)
 					System.Threading.Thread.Sleep((int)(dt * 1000));
@@ -258,7 +252,6 @@ namespace UnityEngine
 				ScriptInfo info = ScriptInfo.Get(mb.GetType());
 				if (info.Update != null) updaters.Add(mb);
 				if (info.FixedUpdate != null) fixedUpdaters.Add(mb);
-				if (info.LateUpdate != null) lateUpdaters.Add(mb);
 			}
 			if (c is Animator) animators.Add((Animator)c);
 			if (c is Collider2D) colliders.Add((Collider2D)c);
@@ -272,7 +265,6 @@ namespace UnityEngine
 			{
 				RemoveRef(updaters, mb);
 				RemoveRef(fixedUpdaters, mb);
-				RemoveRef(lateUpdaters, mb);
 				RemoveRef(startQueue, mb);
 			}
 			if (c is Animator) RemoveRef(animators, (Animator)c);
@@ -561,7 +553,6 @@ namespace UnityEngine
 			sceneObjects.Clear();
 			updaters.Clear();
 			fixedUpdaters.Clear();
-			lateUpdaters.Clear();
 			animators.Clear();
 			colliders.Clear();
 			cameras.Clear();

@@ -20,7 +20,7 @@ namespace UnityEngine
 		static readonly Dictionary<Type, ScriptInfo> cache = new Dictionary<Type, ScriptInfo>();
 
 		readonly Dictionary<string, List<MethodInfo>> byName = new Dictionary<string, List<MethodInfo>>();
-		public readonly MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy;
+		public readonly MethodInfo Awake, OnEnable, Start, Update, FixedUpdate, OnDisable, OnDestroy;
 		public readonly MethodInfo TriggerEnter, TriggerStay, TriggerExit;
 		public readonly bool HasTrigger;
 
@@ -56,7 +56,6 @@ namespace UnityEngine
 			Start = NoArgs("Start");
 			Update = NoArgs("Update");
 			FixedUpdate = NoArgs("FixedUpdate");
-			LateUpdate = NoArgs("LateUpdate");
 			OnDisable = NoArgs("OnDisable");
 			OnDestroy = NoArgs("OnDestroy");
 			TriggerEnter = TriggerMethod("OnTriggerEnter2D");

@@ -1,5 +1,5 @@
 // Stand-in for Unity's MonoBehaviour: the base of the game's scripts. The engine finds their Unity messages
-// (Awake, OnEnable, Start, Update, FixedUpdate, LateUpdate, OnDisable, OnDestroy, OnTrigger*2D) by reflection
+// (Awake, OnEnable, Start, Update, FixedUpdate, OnDisable, OnDestroy, OnTrigger*2D) by reflection
 // (Messages.cs) and runs them (Engine.cs); coroutines are in Coroutines.cs.
 using System;
 using System.Collections;
@@ -37,7 +37,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			return Coroutines.StartByName(this, methodName, null, false);
+			return Coroutines.StartByName(this, methodName);
 		}
 
 		public static void print(object message)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources: text files shipped under <AppContext.BaseDirectory>/Resources/<path>.txt|.json
+// Stand-in for Unity's Resources: text files shipped under <AppContext.BaseDirectory>/Resources/<path>.txt
 // come back as TextAssets; any other asset (prefabs, sprites, animator controllers...) is what the host
 // registered for that path with Resources.Register; else null.
 using System;
@@ -9,7 +9,6 @@ namespace UnityEngine
 {
 	public static class Resources
 	{
-		static readonly string[] textExtensions = { ".txt", ".json", ".bytes" };
 		static readonly Dictionary<string, List<Object>> registered = new Dictionary<string, List<Object>>();
 		static readonly Dictionary<string, TextAsset> texts = new Dictionary<string, TextAsset>();
 
@@ -27,7 +26,7 @@ namespace UnityEngine
 		}
 
 		// Engine.Reset (a fresh start, for tests): forgets the registrations and the text assets read so far,
-		// and resets the run state the other stand-ins keep in statics (recorded URLs, quit flag, vibrations,
+		// and resets the run state the other stand-ins keep in statics (recorded URLs, vibrations,
 		// billing listeners, the PlayerPrefs cache).
 		internal static void Clear()
 		{
@@ -78,19 +77,13 @@ namespace UnityEngine
 			TextAsset cached;
 			if (texts.TryGetValue(path, out cached))
 				return cached;
-			string root = Path.Combine(AppContext.BaseDirectory, "Resources");
-			foreach (string ext in textExtensions)
-			{
-				string file = Path.Combine(root, path.Replace('/', Path.DirectorySeparatorChar) + ext);
-				if (File.Exists(file))
-				{
-					var asset = new TextAsset(File.ReadAllBytes(file));
-					asset.name = Path.GetFileName(path);
-					texts[path] = asset;
-					return asset;
-				}
-			}
-			return null;
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('/', Path.DirectorySeparatorChar) + ".txt");
+			if (!File.Exists(file))
+				return null;
+			var asset = new TextAsset(File.ReadAllBytes(file));
+			asset.name = Path.GetFileName(path);
+			texts[path] = asset;
+			return asset;
 		}
 
 		static string Normalize(string path)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's TextAsset: the contents of a text file under Resources (text and raw bytes).
+// Stand-in for Unity's TextAsset: the contents of a text file under Resources (its text).
 using System.Text;
 
 namespace UnityEngine
@@ -20,11 +20,6 @@ namespace UnityEngine
 				int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
 				return Encoding.UTF8.GetString(data, skip, data.Length - skip);
 			}
-		}
-
-		public byte[] bytes
-		{
-			get { return data; }
 		}
 	}
 }

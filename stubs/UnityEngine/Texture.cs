@@ -1,5 +1,5 @@
 // Stand-in for Unity's Texture and Texture2D: a size, pixels set with SetPixel, and the encoded image bytes.
-// LoadImage keeps the given PNG/JPEG bytes (reading the size from their header) and EncodeToPNG gives them back;
+// LoadImage keeps the given PNG bytes (reading the size from their header) and EncodeToPNG gives them back;
 // a texture drawn with SetPixel is encoded as a real 8-bit RGBA PNG.
 using System;
 using System.IO;
@@ -59,7 +59,7 @@ namespace UnityEngine
 				pixels = new Color[w * h];
 		}
 
-		// Keeps the bytes of a PNG or JPEG file and takes its size; other data is refused (false).
+		// Keeps the bytes of a PNG file and takes its size; other data is refused (false).
 		public bool LoadImage(byte[] data)
 		{
 			int iw, ih;
@@ -88,25 +88,6 @@ namespace UnityEngine
 				iw = (d[16] << 24) | (d[17] << 16) | (d[18] << 8) | d[19];
 				ih = (d[20] << 24) | (d[21] << 16) | (d[22] << 8) | d[23];
 				return iw > 0 && ih > 0;
-			}
-			// JPEG: walk the segments to a start-of-frame marker.
-			if (d.Length >= 4 && d[0] == 0xFF && d[1] == 0xD8)
-			{
-				int i = 2;
-				while (i + 9 < d.Length)
-				{
-					if (d[i] != 0xFF) { i++; continue; }
-					int marker = d[i + 1];
-					if (marker == 0xFF) { i++; continue; }
-					int len = (d[i + 2] << 8) | d[i + 3];
-					if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
-					{
-						ih = (d[i + 5] << 8) | d[i + 6];
-						iw = (d[i + 7] << 8) | d[i + 8];
-						return iw > 0 && ih > 0;
-					}
-					i += 2 + len;
-				}
 			}
 			return false;
 		}
