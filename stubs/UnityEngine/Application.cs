@@ -50,16 +50,21 @@ namespace UnityEngine
 			}
 		}
 
+		// The folder is made once for each value of the setting (the scripts read it every frame).
+		static string dataSetting, dataPath;
+
 		public static string persistentDataPath
 		{
 			get
 			{
-				string path = Environment.GetEnvironmentVariable("MD_DATA_PATH");
-				if (string.IsNullOrEmpty(path))
-					path = Path.Combine(AppContext.BaseDirectory, "data");
+				string setting = Environment.GetEnvironmentVariable("MD_DATA_PATH");
+				if (dataPath != null && setting == dataSetting)
+					return dataPath;
+				string path = string.IsNullOrEmpty(setting) ? Path.Combine(AppContext.BaseDirectory, "data") : setting;
 				path = Path.GetFullPath(path);
 				Directory.CreateDirectory(path);
-				return path;
+				dataSetting = setting;
+				return dataPath = path;
 			}
 		}
 
