@@ -83,8 +83,7 @@ public static class Scenes
 	static GameObject Music()
 	{
 		GameObject bg = B.Go("SoundBg");
-		AudioSource a = bg.AddComponent<AudioSource>();
-		a.loop = true;
+		bg.AddComponent<AudioSource>();
 		bg.AddComponent<SoundBGController>().volumn = 1;
 		return bg;
 	}

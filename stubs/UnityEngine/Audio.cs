@@ -8,17 +8,8 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		float currentVolume = 1f;
+		public float volume = 1f;
 		[System.NonSerialized] bool playing;
-
-		public float volume
-		{
-			get { return currentVolume; }
-			set { currentVolume = Mathf.Clamp01(value); }
-		}
-
-		public AudioClip clip;
-		public bool loop;
 
 		// True from Play until Stop (a clip here has no length to run out).
 		public bool isPlaying
@@ -39,11 +30,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			playing = false;
-		}
-
-		public void PlayOneShot(AudioClip clip)
-		{
-			PlayOneShot(clip, 1f);
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale)

@@ -22,9 +22,8 @@ namespace UnityEngine
 			Transform t = transform;
 			Vector3 s = t.lossyScale;
 			Vector3 p = t.position;
-			Vector2 c = offset;
 			Vector2 size = LocalSize;
-			float cx = p.x + c.x * s.x, cy = p.y + c.y * s.y;
+			float cx = p.x + offset.x * s.x, cy = p.y + offset.y * s.y;
 			float hx = Math.Abs(size.x * s.x) * 0.5f, hy = Math.Abs(size.y * s.y) * 0.5f;
 			minX = cx - hx;
 			maxX = cx + hx;
