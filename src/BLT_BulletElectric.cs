@@ -32,6 +32,7 @@ public class BLT_BulletElectric : MonoBehaviour {
 		{
 			gameObject.SetActive(false);
 			timeOut = defaultTimeOut;
+			timeMove = 0.1f;
 		}
 	}
 }

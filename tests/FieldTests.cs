@@ -56,7 +56,8 @@ public class FieldTests : GameTest
 	}
 
 	// Job 16: a round's monsters spawn on the map's path with health and score times the difficulty; the
-	// turn counter runs; the next-wave button calls the next round early (two groups on one path) and is counted.
+	// turn counter runs; the next-wave button calls the next round early (two groups on one path) and is counted;
+	// the arrows of the round after, taken again from the pool, start from the path's start.
 	[Fact]
 	public void WavesSpawnOnThePathTimesDifficultyAndNextWaveButtonCallsARoundEarly()
 	{
@@ -72,6 +73,9 @@ public class FieldTests : GameTest
 		Assert.Equal("2/3", Text("textTurn"));
 		Assert.Single(Engine.FindAny("LineArrow").GetComponent<M_LineArrow>().ways);
 		Assert.Equal(1, Variable(1, "c_CallOutMonster"));
+		Play("wait 10", "click ButtonSpawn", "wait 0.3");
+		foreach (M_Arrow arrow in Object.FindObjectsOfType(typeof(M_Arrow)))
+			Assert.InRange(Vector3.Distance(arrow.listPoint[0], arrow.transform.position), 0f, 0.3f * arrow.speed);
 	}
 
 	// Job 17: monsters follow map 2's path (row 3, up column 12, row 11); each one through costs 1 hp and

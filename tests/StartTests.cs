@@ -108,5 +108,11 @@ public class StartTests : GameTest
 		Assert.InRange(GameObject.Find("Cloud").GetComponent<Renderer>().material.GetTextureOffset("_MainTex").x, 0.005f, 0.006f);
 		Assert.NotNull(GameObject.Find("AnimatedMonster").GetComponent<Animator>().runtimeAnimatorController);
 		Assert.True(File.Exists(Path.Combine(DataPath, "Icon.png")));
+		// The monster back from the pool as a stronger type: its health bar is full again.
+		monster.gameObject.SetActive(false);
+		monster.health = 300;
+		monster.gameObject.SetActive(true);
+		Play("wait 0.1");
+		Assert.Equal(1f, GameObject.Find("HealthTest").transform.localScale.x, 3);
 	}
 }

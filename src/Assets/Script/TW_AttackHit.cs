@@ -55,6 +55,7 @@ public class TW_AttackHit : MonoBehaviour
                 if (enemy.transform.parent.transform.gameObject.activeSelf == true)
                 {
                     GameObject boobleClone = null;
+                    bulletList.RemoveAll(b => b == null);
                     for (int i = 0; i < bulletList.Count; i++)
                     {
                         if (!bulletList[i].activeInHierarchy)

@@ -26,9 +26,9 @@ public class ArrowFire : MonoBehaviour {
 		{
 			gameObject.transform.position += distance*Time.deltaTime*3;
 			print("pos"+gameObject.transform.position+"finish"+finishPoint);
-			if(gameObject.transform.position.x <= mark.transform.position.x)
+			if(gameObject.transform.position.x <= finishPoint.x)
 			{
-				if(gameObject.transform.position.y <= mark.transform.position.y)
+				if(gameObject.transform.position.y <= finishPoint.y)
 				{
 					print("vao khong");
 					isMove = false;

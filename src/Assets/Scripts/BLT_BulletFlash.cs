@@ -118,7 +118,10 @@ public class BLT_BulletFlash : MonoBehaviour {
 			flashBall.GetComponent<SpriteRenderer>().enabled = true;
 			flashBall.GetComponent<Animator>().enabled = true;
 			flashRay.SetActive(false);
-			flashHit.SetActive(false);
+			if(flashHit != null)
+			{
+				flashHit.SetActive(false);
+			}
 		}
 	}
 	public void ShowFlashRay()
@@ -131,7 +134,7 @@ public class BLT_BulletFlash : MonoBehaviour {
 	{
 		flashRay.SetActive(true);
 		yield return new WaitForSeconds(0.2f);
-		if(flashHit != null)
+		if(flashHit != null && enemy != null)
 		{
 			flashHit.SetActive(true);
 			flashHit.transform.position = flashRay3.transform.position + new Vector3(0, 0, -0.1f);
@@ -154,7 +157,10 @@ public class BLT_BulletFlash : MonoBehaviour {
 			string tranmission = ConvertString.graftedString (nameBullet + string.Empty,damage+string.Empty);
 			enemy.transform.parent.SendMessage("ApplyDam",tranmission,SendMessageOptions.DontRequireReceiver);
 		}
-		enemy.transform.parent.GetComponent<SpriteRenderer>().color = Color.blue;
+		if(enemy != null)
+		{
+			enemy.transform.parent.GetComponent<SpriteRenderer>().color = Color.blue;
+		}
 		yield return new WaitForSeconds(0.2f);
 		flashRay.SetActive(false);
 		yield return new WaitForSeconds(0.2f);
@@ -168,7 +174,10 @@ public class BLT_BulletFlash : MonoBehaviour {
 		flashBall.GetComponent<SpriteRenderer>().enabled = true;
 		flashBall.GetComponent<Animator>().enabled = true;
 		flashRay.SetActive(false);
-		flashHit.SetActive(false);
+		if(flashHit != null)
+		{
+			flashHit.SetActive(false);
+		}
 	}
 	public void setEnemy(GameObject enemy)
 	{

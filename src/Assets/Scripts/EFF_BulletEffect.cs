@@ -23,7 +23,8 @@ public class EFF_BulletEffect : MonoBehaviour {
 				timeOut -= Time.deltaTime;
 			}else
 			{
-				enemy.SendMessage("ApplyDam",dam, SendMessageOptions.DontRequireReceiver);
+				enemy.SendMessage("ApplyDam",ConvertString.graftedString(new string[]{nameBullet+"", dam+""}), SendMessageOptions.DontRequireReceiver);
+				timeOut = 0.5f;
 			}
 		}
 	}

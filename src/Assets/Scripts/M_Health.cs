@@ -6,7 +6,7 @@ public class M_Health : MonoBehaviour {
 	public float healthMax;
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		healthDisplay = 0;
 		healthMax = gameObject.transform.parent.GetComponent<Monster>().health;
 	}

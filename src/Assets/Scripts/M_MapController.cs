@@ -118,7 +118,7 @@ public class M_MapController : MonoBehaviour {
 		List<object> point = new List<object> ();
 		temp.Add (listRound [turn]);
 		if (turn+1 < listRound.Count) {
-			while (listRound[turn] == listRound[turn+1]){
+			while (turn+1 < listRound.Count && listRound[turn].round == listRound[turn+1].round){
 				temp.Add (listRound [turn+1]);
 				turn++;
 			}

@@ -150,7 +150,10 @@ public class BLT_BulletLight : MonoBehaviour
                     if (this.eff == BLT_BulletLight.EFF.ICE)
                     {
                         other.SendMessage("EffectIce", SendMessageOptions.DontRequireReceiver);
-                        base.gameObject.transform.parent.SendMessage("HideEnemy", SendMessageOptions.DontRequireReceiver);
+                        if (base.gameObject.transform.parent != null)
+                        {
+                            base.gameObject.transform.parent.SendMessage("HideEnemy", SendMessageOptions.DontRequireReceiver);
+                        }
                     }
                     else if (this.eff == BLT_BulletLight.EFF.FIRE)
                     {

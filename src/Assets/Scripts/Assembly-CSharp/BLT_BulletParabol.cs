@@ -20,6 +20,7 @@ public class BLT_BulletParabol : MonoBehaviour
     {
         this.startTime = Time.time;
         this.vectorDistance = this.enemy.transform.position - base.gameObject.transform.position;
+        this.distance = this.vectorDistance.magnitude;
     }
 
     private void Update()

@@ -69,7 +69,7 @@ public class BLT_BulletUpToSky : MonoBehaviour
             if (this.timeUp > 0f)
             {
                 this.timeUp -= Time.deltaTime;
-                base.gameObject.transform.position += Vector3.Lerp(base.gameObject.transform.position, this.enemy.transform.position, this.timeUp);
+                base.gameObject.transform.position = Vector3.Lerp(base.gameObject.transform.position, this.enemy.transform.position, this.timeUp);
             }
             base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, 180f);
             base.gameObject.transform.position += new Vector3(0f, this.speed, 0f) * Time.deltaTime;

@@ -16,7 +16,7 @@ public class TW_TowerFlame : MonoBehaviour {
     public int idSound;
     // Use this for initialization
     void Start() {
-
+        rangeFire = GetComponentInParent<TW_Effect>().fixRange;
     }
 
     // Update is called once per frame

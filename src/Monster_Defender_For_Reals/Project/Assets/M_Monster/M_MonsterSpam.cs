@@ -35,7 +35,7 @@ public class M_MonsterSpam : MonoBehaviour {
 		List<object> deserializedres = Json.Deserialize(textAsset.text) as List<object>;
 		int maxCountPath = 1;
 		int count = 0;
-		for(int key=0;key<deserializedres.Count-1;key++)
+		for(int key=0;key<deserializedres.Count;key++)
 		{
 			List<string> listPath = new List<string> ();
 			Dictionary<string, object> obj = deserializedres[key] as Dictionary<string, object>;

@@ -157,15 +157,15 @@ public class Monster : MonoBehaviour {
 
 					animator.SetBool("isUp",true);
 				}
-				else
+			}
+			else
+			{
+				setFlipX();
+				if(animator.GetBool("isDown") != true)
 				{
-					setFlipX();
-					if(animator.GetBool("isDown") != true)
-					{
-						animator.SetBool("isAcross",false);
-						animator.SetBool("isUp",false);
-						animator.SetBool("isDown",true);
-					}
+					animator.SetBool("isAcross",false);
+					animator.SetBool("isUp",false);
+					animator.SetBool("isDown",true);
 				}
 			}
 			gameObject.transform.position = listPointToWay[0];//get last point add in Way
@@ -202,7 +202,7 @@ public class Monster : MonoBehaviour {
 					Vector3 position = transform.position;
 					
 					position.z = listPointToWay[index].z;
-					gameObject.transform.position = listPointToWay[index];
+					gameObject.transform.position = position;
 				}
 				
 				if(listPointToWay[index].x < listPointToWay[index-1].x)

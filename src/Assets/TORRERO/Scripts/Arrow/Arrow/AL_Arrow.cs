@@ -21,6 +21,7 @@ public class M_Arrow : MonoBehaviour
     {
         isSetPos = false;
         index = 0;
+        timeDiscover = 0;
     }
 
     // Update is called once per frame
