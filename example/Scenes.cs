@@ -218,8 +218,8 @@ public static class Scenes
 			GameObject ava = Ui("AvaAchi", row, -4, 0);
 			ava.AddComponent<Image>();
 			UI_AvaReward avatar = ava.AddComponent<UI_AvaReward>();
-			avatar.notCompleted = B.Sprite("AvatarDone");
-			avatar.isCompletedAndNotReward = B.Sprite("AvatarLocked");
+			avatar.notCompleted = B.Sprite("AvatarLocked");
+			avatar.isCompletedAndNotReward = B.Sprite("AvatarDone");
 			rows.Add(row);
 		}
 		GameObject levelList = B.Off(Ui("LevelList", panel));

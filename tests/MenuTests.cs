@@ -130,7 +130,8 @@ public class MenuTests : GameTest
 		Assert.Equal("Tutorial2", Engine.SceneName);
 	}
 
-	// Job 9: the tutorial places a tower, composes it and stops at the last step; Replay starts over, Skip leaves.
+	// Job 9: the tutorial places a tower, composes it and stops at the last step; Replay starts over (its third
+	// step again gem by gem), Skip leaves.
 	[Fact]
 	public void TutorialRunsItsStepsReplaysAndEndsInMenu()
 	{
@@ -148,6 +149,9 @@ public class MenuTests : GameTest
 		Assert.True(Active("label0"));
 		Assert.False(Active("label4"));
 		Assert.Equal(1f, Time.timeScale);
+		Play("wait 29.5");
+		Assert.Equal("2", Text("stoneText1"));
+		Assert.False(Active("label4"));
 		Play("click btSkip");
 		Assert.Equal("MenuScene", Engine.SceneName);
 	}

@@ -28,6 +28,8 @@ public class ProgressTests : GameTest
 		Assert.Contains("\"10G\"", row);
 		Assert.Contains("sprite=RewardReady", Play("show 4/ButtonAchi"));
 		Assert.Contains("sprite=RewardLocked", Play("show 1/ButtonAchi"));
+		Assert.Contains("sprite=AvatarDone", Play("show 4/AvaAchi"));
+		Assert.Contains("sprite=AvatarLocked", Play("show 1/AvaAchi"));
 		Play("click 1/ButtonAchi", "click 4/ButtonAchi", "click 4/ButtonAchi");
 		Assert.Equal("10", Text("TextGold"));
 		Assert.Equal("10", Pref("GM"));

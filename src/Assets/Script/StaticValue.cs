@@ -26,7 +26,7 @@ public class StaticValue
                 catch (System.Exception ex)
                 {
                     Debug.Log("exception" + ex.Message);
-
+                    launchIntent = null;
                 }
 
                 if (launchIntent == null)

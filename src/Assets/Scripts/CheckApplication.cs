@@ -96,13 +96,13 @@ public class CheckApplication : MonoBehaviour {
 
 		for(int i = 0 ; i < ids.Length ; i ++)
 		{
-			if(StaticValue.checkAPKInstall(ids[i]))
+			if(ids[i].Equals(string.Empty))
 			{
 				for(int j = 0 ; j < listApp.Count ; j ++)
 				{
 					Dictionary<string,object> appDict = listApp[j] as Dictionary<string,object> ;
 					string id = appDict["id"] +string.Empty;
-					if(id.Equals(ids[i]))
+					if(StaticValue.checkAPKInstall(id))
 					{
 						listApp.RemoveAt(j);
 					}

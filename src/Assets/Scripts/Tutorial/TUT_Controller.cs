@@ -167,7 +167,7 @@ public class TUT_Controller : MonoBehaviour {
 					
 					if(obj.transform.position == points[1].transform.position) {
 						finger.SetActive(false);
-						stone[0].SetActive(false);
+						obj.SetActive(false);
 						towerWood.GetComponent<TowerCanonScript>().showStone();
 
 						if(index == 0) {
@@ -276,6 +276,7 @@ public class TUT_Controller : MonoBehaviour {
 
 	public void StartGame () {
 		Time.timeScale = 1;
+		index = 0;
 		StartCoroutine (showLabel (0));
 		for(int i = 0 ; i < monsters.Length; i++) {
 			monsters [i].SetActive (false);

@@ -10,10 +10,10 @@ public class UI_AvaReward : MonoBehaviour {
 	}
 	public void setAva(int s)
 	{
-		if (s == 1) {
+		if (s == 0) {
 			gameObject.GetComponent<Image> ().sprite = notCompleted;
 
-		} else if (s == 0) {
+		} else if (s == 1) {
 			gameObject.GetComponent<Image> ().sprite = isCompletedAndNotReward;
 
 		}

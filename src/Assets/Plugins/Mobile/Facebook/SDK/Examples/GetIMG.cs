@@ -45,6 +45,7 @@ public class GetIMG : MonoBehaviour
             file.Close();
             Debug.Log("Copy " + texture.name + index + "sucessfully");
         }
+        Destroy(mTexture);
     }
 
     public void UnBloaskTexture(Texture2D texture)
