@@ -82,8 +82,8 @@ public class HostAnimatorStates : MonoBehaviour
 		for (int i = 0; i < intParameters.Length && state == null; i++)
 			if (animator.GetInteger(intParameters[i]) != 0)
 				state = intClips[i];
-		if (state != null && state != playing)
-			animator.Play(state);
+		if (state != playing)
+			animator.Play(state ?? animator.runtimeAnimatorController.clips[0].name);
 		playing = state;
 	}
 }
