@@ -73,19 +73,19 @@ public class BLT_BulletLight : MonoBehaviour
                 this.direction = -1;
             }
         }
-        else if (((float)this.direction) * this.velocity.x > 0f)
+        else if (this.direction * this.velocity.x > 0f)
         {
             this.currentVec = this.velocity.x;
         }
         this.velocity.x = this.currentVec;
         this.timeShow -= Time.deltaTime;
         this.velocity.y -= this.gravity * Time.deltaTime;
-        if ((double)this.timeShow < 1 && !this.isSpawn)
+        if (this.timeShow < 1 && !this.isSpawn)
         {
             this.Spawn();
             this.isSpawn = true;
         }
-        if ((double)this.velocity.y < 0 && !this.isFallDown)
+        if (this.velocity.y < 0 && !this.isFallDown)
         {
             this.isFallDown = true;
             base.gameObject.transform.position += new Vector3(0f, 0f, -0.11f);
@@ -103,15 +103,15 @@ public class BLT_BulletLight : MonoBehaviour
             }
             this.gravity = 2 * Mathf.Abs(base.gameObject.transform.position.y - this.enemy.transform.position.y - this.enemyvelocity.y * this.timeShow) / (this.timeShow * this.timeShow);
         }
-        float f = this.velocity.y / this.velocity.x;
-        float num = Mathf.Atan(f) * 57.29578f;
-        if ((double)this.velocity.x > 0)
+        float tan = this.velocity.y / this.velocity.x;
+        float degree = Mathf.Atan(tan) * Mathf.Rad2Deg;
+        if (this.velocity.x > 0)
         {
-            base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, num);
+            base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, degree);
         }
-        else if ((double)this.velocity.x < 0)
+        else if (this.velocity.x < 0)
         {
-            base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, num + 180f);
+            base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, degree + 180f);
         }
         else
         {
@@ -138,14 +138,14 @@ public class BLT_BulletLight : MonoBehaviour
                 this.effect.transform.localScale = base.gameObject.transform.localScale;
                 this.effect.transform.localEulerAngles = base.transform.localEulerAngles;
                 this.effect.transform.parent = other.transform;
-                string text = ConvertString.graftedString(new string[]
+                string data = ConvertString.graftedString(new string[]
                 {
                     "0",
                     this.dam.ToString()
                 });
-                other.SendMessage("ApplyDam", text, SendMessageOptions.DontRequireReceiver);
-                float num = UnityEngine.Random.Range(0f, 1f);
-                if (num <= this.effectPercent)
+                other.SendMessage("ApplyDam", data, SendMessageOptions.DontRequireReceiver);
+                float effRate = UnityEngine.Random.Range(0f, 1f);
+                if (effRate <= this.effectPercent)
                 {
                     if (this.eff == BLT_BulletLight.EFF.ICE)
                     {
@@ -173,18 +173,18 @@ public class BLT_BulletLight : MonoBehaviour
     {
         if (!this.isSpawn)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(base.gameObject) as GameObject;
-            gameObject.GetComponent<BLT_BulletLight>().velocity.y = this.velocity.y - 1f;
-            gameObject.GetComponent<BLT_BulletLight>().isSpawn = true;
-            gameObject.GetComponent<BLT_BulletLight>().timeShow = this.timeShow;
-            GameObject gameObject2 = UnityEngine.Object.Instantiate(base.gameObject) as GameObject;
-            gameObject2.GetComponent<BLT_BulletLight>().velocity.y = this.velocity.y + 1f;
-            gameObject2.GetComponent<BLT_BulletLight>().isSpawn = true;
-            gameObject2.GetComponent<BLT_BulletLight>().timeShow = this.timeShow;
-            gameObject.transform.position = base.gameObject.transform.position;
-            gameObject2.transform.position = base.gameObject.transform.position;
-            gameObject.GetComponent<Animator>().enabled = true;
-            gameObject2.GetComponent<Animator>().enabled = true;
+            GameObject bullet1 = UnityEngine.Object.Instantiate(base.gameObject) as GameObject;
+            bullet1.GetComponent<BLT_BulletLight>().velocity.y = this.velocity.y - 1f;
+            bullet1.GetComponent<BLT_BulletLight>().isSpawn = true;
+            bullet1.GetComponent<BLT_BulletLight>().timeShow = this.timeShow;
+            GameObject bullet2 = UnityEngine.Object.Instantiate(base.gameObject) as GameObject;
+            bullet2.GetComponent<BLT_BulletLight>().velocity.y = this.velocity.y + 1f;
+            bullet2.GetComponent<BLT_BulletLight>().isSpawn = true;
+            bullet2.GetComponent<BLT_BulletLight>().timeShow = this.timeShow;
+            bullet1.transform.position = base.gameObject.transform.position;
+            bullet2.transform.position = base.gameObject.transform.position;
+            bullet1.GetComponent<Animator>().enabled = true;
+            bullet2.GetComponent<Animator>().enabled = true;
         }
     }
 

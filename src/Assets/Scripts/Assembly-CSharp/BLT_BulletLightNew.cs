@@ -39,11 +39,11 @@ public class BLT_BulletLightNew : MonoBehaviour
     private void OnEnable()
     {
         Vector3 position = base.gameObject.transform.position;
-        if ((double)Mathf.Abs(position.x) < 0.001f)
+        if (Mathf.Abs(position.x) < 0.001f)
         {
             position.x = 0f;
         }
-        if ((double)Mathf.Abs(position.y) < 0.001f)
+        if (Mathf.Abs(position.y) < 0.001f)
         {
             position.y = 0f;
         }
@@ -66,37 +66,37 @@ public class BLT_BulletLightNew : MonoBehaviour
             this.target = this.enemy.transform.gameObject;
             return;
         }
-        Vector3 a = this.target.transform.position - base.gameObject.transform.position;
-        float num = 0f;
-        if (a.x == 0f)
+        Vector3 vec = this.target.transform.position - base.gameObject.transform.position;
+        float degree = 0f;
+        if (vec.x == 0f)
         {
-            if (a.y > 0f)
+            if (vec.y > 0f)
             {
-                num = -90f;
+                degree = -90f;
             }
             else
             {
-                num = 90f;
+                degree = 90f;
             }
         }
         else
         {
-            float f = a.y / a.x;
-            num = Mathf.Atan(f) * 57.29578f;
+            float tan = vec.y / vec.x;
+            degree = Mathf.Atan(tan) * Mathf.Rad2Deg;
         }
-        if ((double)Mathf.Abs(a.x) < 0.0001)
+        if (Mathf.Abs(vec.x) < 0.0001)
         {
-            a.x = 0f;
+            vec.x = 0f;
         }
         if (this.isRotation)
         {
-            if ((double)a.x < 0)
+            if (vec.x < 0)
             {
-                base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, num + 90f);
+                base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, degree + 90f);
             }
             else
             {
-                base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, -90f) + new Vector3(0f, 0f, num);
+                base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, -90f) + new Vector3(0f, 0f, degree);
             }
         }
         if (this.isRotation)
@@ -105,7 +105,7 @@ public class BLT_BulletLightNew : MonoBehaviour
         }
         else
         {
-            base.transform.position += a * this.speed * Time.deltaTime;
+            base.transform.position += vec * this.speed * Time.deltaTime;
         }
         base.GetComponent<SpriteRenderer>().enabled = true;
     }
@@ -114,8 +114,8 @@ public class BLT_BulletLightNew : MonoBehaviour
     {
         if (other.gameObject == this.enemy.transform.parent.gameObject)
         {
-            float num = UnityEngine.Random.Range(0f, 1f);
-            if (num <= this.effectPercent)
+            float effRate = UnityEngine.Random.Range(0f, 1f);
+            if (effRate <= this.effectPercent)
             {
                 if (this.effect == BLT_BulletLightNew.EFF.ICE)
                 {
@@ -132,12 +132,12 @@ public class BLT_BulletLightNew : MonoBehaviour
             }
             this.effectObj.SetActive(true);
             this.effectObj.transform.parent = this.enemy.transform.parent;
-            string text = ConvertString.graftedString(new string[]
+            string data = ConvertString.graftedString(new string[]
             {
                 this.nameBullet.ToString(),
                 this.damage.ToString()
             });
-            other.SendMessage("ApplyDam", text, SendMessageOptions.DontRequireReceiver);
+            other.SendMessage("ApplyDam", data, SendMessageOptions.DontRequireReceiver);
             UnityEngine.Object.Destroy(base.gameObject);
         }
     }

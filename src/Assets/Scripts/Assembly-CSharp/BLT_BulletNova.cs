@@ -48,7 +48,7 @@ public class BLT_BulletNova : MonoBehaviour
             this.velocity.x = (this.enemy.transform.position.x - base.gameObject.transform.position.x) / this.timeShow + this.enemyvelocity.x;
             this.timeShow -= Time.deltaTime;
             this.velocity.y -= this.gravity * Time.deltaTime;
-            if ((double)this.velocity.y < 0 && !this.isSpawn)
+            if (this.velocity.y < 0 && !this.isSpawn)
             {
                 this.isSpawn = true;
                 base.gameObject.transform.position += new Vector3(0f, 0f, -0.11f);
@@ -65,15 +65,15 @@ public class BLT_BulletNova : MonoBehaviour
                 }
                 this.gravity = 2 * Mathf.Abs(base.gameObject.transform.position.y - this.enemy.transform.position.y - this.enemyvelocity.y * this.timeShow) / (this.timeShow * this.timeShow);
             }
-            float f = this.velocity.y / this.velocity.x;
-            float num = Mathf.Atan(f) * 57.29578f;
-            if ((double)this.velocity.x > 0)
+            float tan = this.velocity.y / this.velocity.x;
+            float degree = Mathf.Atan(tan) * Mathf.Rad2Deg;
+            if (this.velocity.x > 0)
             {
-                base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, num - 90f);
+                base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, degree - 90f);
             }
-            else if ((double)this.velocity.x < 0)
+            else if (this.velocity.x < 0)
             {
-                base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, num + 90f);
+                base.gameObject.transform.eulerAngles = new Vector3(0f, 0f, degree + 90f);
             }
             else
             {

@@ -27,11 +27,11 @@ public class BLT_BulletParabol : MonoBehaviour
     {
         if (this.enemy != null)
         {
-            float num = Time.time - this.startTime;
-            float num2 = num / this.distance;
-            Vector3 b = this.enemy.transform.position;
-            b.z = base.gameObject.transform.position.z;
-            base.gameObject.transform.position = Vector3.Lerp(base.gameObject.transform.position, b, num2);
+            float timeMove = Time.time - this.startTime;
+            float fraction = timeMove / this.distance;
+            Vector3 targetPos = this.enemy.transform.position;
+            targetPos.z = base.gameObject.transform.position.z;
+            base.gameObject.transform.position = Vector3.Lerp(base.gameObject.transform.position, targetPos, fraction);
         }
     }
 

@@ -83,8 +83,8 @@ public class BLT_BulletUpToSky : MonoBehaviour
         {
             base.gameObject.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
             base.gameObject.transform.position += new Vector3(0f, -this.speed, 0f) * Time.deltaTime;
-            float d = this.target.transform.position.x - base.gameObject.transform.position.x;
-            base.gameObject.transform.position += new Vector3(d, 0f, 0f);
+            float distanceX = this.target.transform.position.x - base.gameObject.transform.position.x;
+            base.gameObject.transform.position += new Vector3(distanceX, 0f, 0f);
         }
     }
 
@@ -94,13 +94,13 @@ public class BLT_BulletUpToSky : MonoBehaviour
         {
             if (this.effectPrefab1 != null && this.target != null)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.effectPrefab1) as GameObject;
-                gameObject.transform.parent = this.target.transform.parent;
-                gameObject.transform.position = this.target.transform.position + new Vector3(0f, -0.03f, -0.1f);
-                gameObject.SetActive(true);
+                GameObject effect1 = UnityEngine.Object.Instantiate(this.effectPrefab1) as GameObject;
+                effect1.transform.parent = this.target.transform.parent;
+                effect1.transform.position = this.target.transform.position + new Vector3(0f, -0.03f, -0.1f);
+                effect1.SetActive(true);
             }
-            float num = UnityEngine.Random.Range(0f, 1f);
-            if (num <= this.effectPercent)
+            float effRate = UnityEngine.Random.Range(0f, 1f);
+            if (effRate <= this.effectPercent)
             {
                 if (this.effect == BLT_BulletUpToSky.EFF.ICE)
                 {
@@ -115,12 +115,12 @@ public class BLT_BulletUpToSky : MonoBehaviour
                     other.SendMessage("EffectThunder", SendMessageOptions.DontRequireReceiver);
                 }
             }
-            string text = ConvertString.graftedString(new string[]
+            string data = ConvertString.graftedString(new string[]
             {
                 this.nameBullet.ToString(),
                 this.damage.ToString()
             });
-            other.SendMessage("ApplyDam", text, SendMessageOptions.DontRequireReceiver);
+            other.SendMessage("ApplyDam", data, SendMessageOptions.DontRequireReceiver);
             UnityEngine.Object.Destroy(base.gameObject);
         }
     }
