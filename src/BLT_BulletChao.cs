@@ -55,9 +55,9 @@ public class BLT_BulletChao : MonoBehaviour {
 		gameObject.transform.parent.GetComponent<TW_AttackHit>().enemy = null;
 		gameObject.transform.parent.GetComponent<TW_AttackHit>().enabled = false;
 
-		MNG_WorldController1 conlt = FindObjectOfType(typeof(MNG_WorldController1)) as MNG_WorldController1;
-		float distanceHight = 2*Camera.main.orthographicSize/15f*conlt.currentZoom;
-		float distancewidth = (float)Screen.width*distanceHight/(25f*Screen.height/15f)*conlt.currentZoom;
+		MNG_WorldController1 controller = FindObjectOfType(typeof(MNG_WorldController1)) as MNG_WorldController1;
+		float distanceHight = 2*Camera.main.orthographicSize/15f*controller.currentZoom;
+		float distancewidth = Screen.width*distanceHight/(25f*Screen.height/15f)*controller.currentZoom;
 		
 		distance = enemy.transform.position - gameObject.transform.position + new Vector3(-0.16666667f*distancewidth,0.33333334f*distanceHight,0);
 		distance.z = -1;

@@ -16,7 +16,7 @@ public class ScaleFullScreenScript : MonoBehaviour
         float textureH = txt.bounds.size.y;
 
         float cameraHeight = Camera.main.orthographicSize * 2;
-        float cameraWidth = ((float)(Screen.width) / (float)(Screen.height)) * cameraHeight;        
+        float cameraWidth = ((float)Screen.width / Screen.height) * cameraHeight;        
 
         float scaleX = cameraWidth / textureW;
         float scaleY = cameraHeight / textureH;

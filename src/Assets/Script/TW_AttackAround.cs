@@ -46,13 +46,13 @@ public class TW_AttackAround : MonoBehaviour
             if (enemies.Count > 0)
             {
                 GameObject.Find("Sound").GetComponent<SoundGame>().playSound(idSound);
-                GameObject boobleClone = Instantiate(bulletPrefab) as GameObject;
+                GameObject bulletClone = Instantiate(bulletPrefab) as GameObject;
 
-                boobleClone.transform.parent = bulletPrefab.transform.parent;
-                boobleClone.transform.position = bulletPrefab.transform.position;
-                boobleClone.transform.localScale = bulletPrefab.transform.localScale;
+                bulletClone.transform.parent = bulletPrefab.transform.parent;
+                bulletClone.transform.position = bulletPrefab.transform.position;
+                bulletClone.transform.localScale = bulletPrefab.transform.localScale;
 
-                boobleClone.SetActive(true);
+                bulletClone.SetActive(true);
                 if (!isDamage)
                 {
                     for (int i = 0; i < enemies.Count; i++)

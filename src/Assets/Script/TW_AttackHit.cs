@@ -54,27 +54,27 @@ public class TW_AttackHit : MonoBehaviour
             if (enemy != null)
                 if (enemy.transform.parent.transform.gameObject.activeSelf == true)
                 {
-                    GameObject boobleClone = null;
+                    GameObject bulletClone = null;
                     bulletList.RemoveAll(b => b == null);
                     for (int i = 0; i < bulletList.Count; i++)
                     {
                         if (!bulletList[i].activeInHierarchy)
                         {
-                            boobleClone = bulletList[i];
+                            bulletClone = bulletList[i];
                             break;
                         }
                     }
                     if (bulletList.Count > 0)
                         Shuffe();
-                    if (boobleClone == null)
+                    if (bulletClone == null)
                     {
-                        boobleClone = Instantiate(bulletPrefab, bulletPos.position, Quaternion.identity) as GameObject;
-                        boobleClone.transform.parent = gameObject.transform;
-                        bulletList.Add(boobleClone);
+                        bulletClone = Instantiate(bulletPrefab, bulletPos.position, Quaternion.identity) as GameObject;
+                        bulletClone.transform.parent = gameObject.transform;
+                        bulletList.Add(bulletClone);
                     }
-                    boobleClone.transform.position = bulletPos.transform.position;
-                    boobleClone.SetActive(true);
-                    boobleClone.SendMessage("setEnemy", enemy, SendMessageOptions.DontRequireReceiver);
+                    bulletClone.transform.position = bulletPos.transform.position;
+                    bulletClone.SetActive(true);
+                    bulletClone.SendMessage("setEnemy", enemy, SendMessageOptions.DontRequireReceiver);
                     if (enemy != null)
                     {
                         enemy.GetComponentInParent<Monster>().towerDamage = typeTower;

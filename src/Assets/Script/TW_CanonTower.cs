@@ -43,25 +43,25 @@ public class TW_CanonTower : MonoBehaviour
             if (enemy != null)
             {
                 this.gameObject.transform.parent.GetComponent<Animator>().Play(0);
-                GameObject boobleClone = null;
+                GameObject bulletClone = null;
 
                 for (int i = 0; i < bullets.Count; i++)
                 {
                     if (!bullets[i].activeInHierarchy)
                     {
-                        boobleClone = bullets[i];
+                        bulletClone = bullets[i];
                         break;
                     }
                 }
-                if (boobleClone == null)
+                if (bulletClone == null)
                 {
-                    boobleClone = Instantiate(bulletPrefab, bulletPos.position, Quaternion.identity) as GameObject;
-                    boobleClone.transform.parent = gameObject.transform;
-                    bullets.Add(boobleClone);
+                    bulletClone = Instantiate(bulletPrefab, bulletPos.position, Quaternion.identity) as GameObject;
+                    bulletClone.transform.parent = gameObject.transform;
+                    bullets.Add(bulletClone);
                 }
 
-                boobleClone.SetActive(true);
-                boobleClone.GetComponentInChildren<BLT_BulletCanon>().enemy = enemy;
+                bulletClone.SetActive(true);
+                bulletClone.GetComponentInChildren<BLT_BulletCanon>().enemy = enemy;
                 if (enemy != null)
                 {
                     enemy.GetComponentInParent<Monster>().towerDamage = typeTower;

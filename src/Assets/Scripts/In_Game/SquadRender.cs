@@ -12,10 +12,10 @@ public class SquadRender : MonoBehaviour {
 
 
 	void Start () {
-		float size = ((float)UnityEngine.Screen.width)/(float)UnityEngine.Screen.height;
+		float size = (float)Screen.width/Screen.height;
 		Debug.Log (UnityEngine.Screen.width + "-" + UnityEngine.Screen.height);
 		Debug.Log (size);
-		currentScale.x *= size / ((float)1.5f);
+		currentScale.x *= size / 1.5f;
 		this.gameObject.transform.localScale = currentScale;
 	}
 	// Update is called once per frame

@@ -20,11 +20,11 @@ public class UI_SetDataForPanelReady : MonoBehaviour {
 		if(!currentData.Equals(string.Empty))
 		{
 			currentData = Encryption.Decrypt(currentData);
-			var dic1 = Json.Deserialize(currentData) as List<object>;
-			var dic2 = dic1[currentLevel - 1] as Dictionary<string, object>;
-			textName.text = dic2["Map"].ToString();
-			textScore.text = dic2["Score"].ToString();
-			int star = int.Parse(dic2["Star"].ToString());
+			var list = Json.Deserialize(currentData) as List<object>;
+			var dict = list[currentLevel - 1] as Dictionary<string, object>;
+			textName.text = dict["Map"].ToString();
+			textScore.text = dict["Score"].ToString();
+			int star = int.Parse(dict["Star"].ToString());
 			for(int i = 0;i < stars.Length;i++)
 			{
 				stars[i].GetComponent<Image>().sprite = darkStar;

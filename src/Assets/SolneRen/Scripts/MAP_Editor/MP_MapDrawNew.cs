@@ -14,23 +14,23 @@ public class MP_MapDrawNew : MonoBehaviour
 
     void Start()
     {
-        int a = 1;
+        int level = 1;
         string maplv = PlayerPrefs.GetString("Current", string.Empty);
         if (!maplv.Equals(string.Empty))
         {
 
             maplv = Encryption.Decrypt(maplv);
-            string[] ss2 = maplv.Split('/');
+            string[] strings = maplv.Split('/');
 
-            a = int.Parse(ss2[0]);
+            level = int.Parse(strings[0]);
 
         }
         cells = new GameObject[25, 15];
-        mapData = Resources.Load("DataMap/infomap" + a) as TextAsset;
+        mapData = Resources.Load("DataMap/infomap" + level) as TextAsset;
 
-        print("Map/MAP" + a + ".jpg");
+        print("Map/MAP" + level + ".jpg");
 
-        var sprite = Resources.Load("map/MAP" + a, typeof(Sprite)) as Sprite;
+        var sprite = Resources.Load("map/MAP" + level, typeof(Sprite)) as Sprite;
         bg.GetComponent<SpriteRenderer>().sprite = sprite;
 
         for (int x = 0; x < 25; ++x)

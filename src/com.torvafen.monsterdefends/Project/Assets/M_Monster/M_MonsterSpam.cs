@@ -113,17 +113,17 @@ public class M_MonsterSpam : MonoBehaviour {
 	}
 	void ReadPath(TextAsset textAsset) {
 		int maxpath=0; 
-		Dictionary<string, object> l =  Json.Deserialize(textAsset.text) as Dictionary<string, object>;
-		for(int index=0;index<l.Count;index++)
+		Dictionary<string, object> ways =  Json.Deserialize(textAsset.text) as Dictionary<string, object>;
+		for(int index=0;index<ways.Count;index++)
 		{
-			List<object> listPath =l["L"+(index+1)] as List<object>;
+			List<object> listPath =ways["L"+(index+1)] as List<object>;
 			int countPoint = listPath.Count;
 			if(countPoint>maxpath)
 			{
 				maxpath=countPoint;
 			}
 		}
-			maxpath=(int)((float)(maxpath)*(2));
+			maxpath=maxpath*2;
 
 		for(int i=0;i<(maxpath) ; i++)
 		{
