@@ -748,7 +748,7 @@ public static class Scenes
 		Tap("ArrowGuide", root, -6, -3).AddComponent<M_ArrowSpawn>();
 	}
 
-	// ---- screen fitting and the test helpers (job 28): a scene of their own ----
+	// ---- screen fitting and the test helpers: a scene of their own ----
 
 	static void Test()
 	{

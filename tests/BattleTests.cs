@@ -22,7 +22,7 @@ public class BattleTests : GameTest
 		return Engine.FindAny(name).GetComponent<T>();
 	}
 
-	// Job 20: a tower at the far end leaves the incoming monsters alone; each of the ten element towers,
+	// A tower at the far end leaves the incoming monsters alone; each of the ten element towers,
 	// composed alone beside the path where they come in, finds the first one and hurts it.
 	[Fact]
 	public void EachComposedTowerKindDamagesAMonsterInRange()
@@ -51,7 +51,7 @@ public class BattleTests : GameTest
 		}
 	}
 
-	// Job 20: what the bullets send: an ice hit slows, ice freezes until it breaks, fire burns, chaos spins.
+	// What the bullets send: an ice hit slows, ice freezes until it breaks, fire burns, chaos spins.
 	[Fact]
 	public void IceFreezesFireBurnsAndChaosSpinsAMonsterThenItWalksOn()
 	{
@@ -84,7 +84,7 @@ public class BattleTests : GameTest
 		Assert.True(m.isMove && !m.chaosEff.activeSelf);
 	}
 
-	// Job 21: dropped gold and gems wait for a tap, or fly to their counters at once when "PickUp" was bought;
+	// Dropped gold and gems wait for a tap, or fly to their counters at once when "PickUp" was bought;
 	// a death scores and its white stone, the 16th, makes a tower.
 	[Fact]
 	public void MonsterDropsArePickedUpAndItsDeathScoresAndBuildsTowardATower()
@@ -130,7 +130,7 @@ public class BattleTests : GameTest
 		Assert.Equal(0, waiting.num);
 	}
 
-	// Job 22: a gem dropped on the path plays its weather there and hurts the monster under it; one gem fewer.
+	// A gem dropped on the path plays its weather there and hurts the monster under it; one gem fewer.
 	[Fact]
 	public void GemDroppedOnTheMapPlaysItsEffectAndHurtsTheMonsterThere()
 	{
@@ -145,7 +145,7 @@ public class BattleTests : GameTest
 		Assert.Equal("2", Text("CountRedStone"));
 	}
 
-	// Job 24: speed, pause (back to the chosen speed), the three panels stop time until BackToGame; Restart, Menu.
+	// Speed, pause (back to the chosen speed), the three panels stop time until BackToGame; Restart, Menu.
 	[Fact]
 	public void InGameButtonsSetSpeedPauseOpenPanelsAndLoadScenes()
 	{
@@ -176,7 +176,7 @@ public class BattleTests : GameTest
 		Assert.Equal("MenuScene", Engine.SceneName);
 	}
 
-	// Job 25: the extra shop sells a gem, a heart and tower progress for gold; without enough gold it only warns.
+	// The extra shop sells a gem, a heart and tower progress for gold; without enough gold it only warns.
 	[Fact]
 	public void ExtraShopSellsForGoldAndRefusesWithoutEnough()
 	{
@@ -195,7 +195,7 @@ public class BattleTests : GameTest
 		Assert.Equal("0", Pref("GM"));
 	}
 
-	// Job 26: every monster killed: won with three stars, the score kept, map 2 unlocked; Next opens the map scene.
+	// Every monster killed: won with three stars, the score kept, map 2 unlocked; Next opens the map scene.
 	[Fact]
 	public void KillingEveryMonsterWinsStarsKeepsScoreAndUnlocksNextMap()
 	{
@@ -208,7 +208,7 @@ public class BattleTests : GameTest
 		Assert.Equal("MapScene", Engine.SceneName);
 	}
 
-	// Job 26: the devils alone killed (the batmen get through): two stars; the better best score, the stars and the
+	// The devils alone killed (the batmen get through): two stars; the better best score, the stars and the
 	// unlocked maps stay.
 	[Fact]
 	public void LowerScoreWinGivesFewerStarsAndKeepsTheBest()
@@ -238,7 +238,7 @@ public class BattleTests : GameTest
 			Assert.Contains("sprite=Star" + (i <= stars ? "Shiny" : "Dark"), Play("show Star" + i));
 	}
 
-	// Job 26: a monster through at 1 hp loses the level; Back and Replay leave it.
+	// A monster through at 1 hp loses the level; Back and Replay leave it.
 	[Fact]
 	public void MonsterThroughAtLastHeartLosesAndEndButtonsLeave()
 	{

@@ -3,7 +3,7 @@ using MiniJSON;
 using UnityEngine;
 using Xunit;
 
-// The battlefield: grid, waves, walking monsters, placing, composing and removing towers (jobs 15-19, 23).
+// The battlefield: grid, waves, walking monsters, placing, composing and removing towers.
 public class FieldTests : GameTest
 {
 	static void Level(string current)
@@ -31,7 +31,7 @@ public class FieldTests : GameTest
 		return int.Parse(((Dictionary<string, object>)list[index])[key].ToString());
 	}
 
-	// Job 15: 25 x 15 cells "cellX:Y" on the grid, tagged "Land" and "Cell" as the map's DataMap file says; their
+	// 25 x 15 cells "cellX:Y" on the grid, tagged "Land" and "Cell" as the map's DataMap file says; their
 	// grid shows only while the settings' ShowGrid is ticked.
 	[Fact]
 	public void MapDrawsTheGridTaggedFromItsDataFile()
@@ -55,7 +55,7 @@ public class FieldTests : GameTest
 		Assert.True(GameObject.Find("cell0:0").GetComponent<SpriteRenderer>().enabled);
 	}
 
-	// Job 16: a round's monsters spawn on the map's path with health and score times the difficulty; the
+	// A round's monsters spawn on the map's path with health and score times the difficulty; the
 	// turn counter runs; the next-wave button calls the next round early (two groups on one path) and is counted;
 	// the arrows of the round after, taken again from the pool, start from the path's start.
 	[Fact]
@@ -78,7 +78,7 @@ public class FieldTests : GameTest
 			Assert.InRange(Vector3.Distance(arrow.listPoint[0], arrow.transform.position), 0f, 0.3f * arrow.speed);
 	}
 
-	// Job 17: monsters follow map 2's path (row 3, up column 12, row 11); each one through costs 1 hp and
+	// Monsters follow map 2's path (row 3, up column 12, row 11); each one through costs 1 hp and
 	// vibrates only while "Vibrate" is on.
 	[Fact]
 	public void MonstersFollowThePathAndEachThroughCostsOneHpVibratingWhenOn()
@@ -101,7 +101,7 @@ public class FieldTests : GameTest
 		Assert.Equal(1, Handheld.VibrateCount);
 	}
 
-	// Job 18: the tower icon dragged onto a free build cell places a base tower there; none on a path cell,
+	// The tower icon dragged onto a free build cell places a base tower there; none on a path cell,
 	// on a taken cell, or when no tower is left.
 	[Fact]
 	public void TowerIconPlacesABaseTowerOnlyOnAFreeBuildCellWhileTowersAreLeft()
@@ -118,7 +118,7 @@ public class FieldTests : GameTest
 		Assert.Equal(3, GameObject.Find("TowerStack").transform.childCount);
 	}
 
-	// Job 19: three gems make the tower of their product (red x3 Volcano, yellow x3 Thunder); the gem
+	// Three gems make the tower of their product (red x3 Volcano, yellow x3 Thunder); the gem
 	// counters fall; the first Volcano and Thunder are counted, no Frozen.
 	[Fact]
 	public void ThreeGemsComposeTheirTowerAndTheFirstVolcanoAndThunderAreCounted()
@@ -138,7 +138,7 @@ public class FieldTests : GameTest
 		Assert.Equal(0, Variable(12, "c_FirstFrozenTower"));
 	}
 
-	// Job 23: the Remove tool dragged onto a tower (base or composed) takes it off the map, switched off after 5 s.
+	// The Remove tool dragged onto a tower (base or composed) takes it off the map, switched off after 5 s.
 	[Fact]
 	public void RemoveToolTakesATowerOffTheMapAndSwitchesItOffAfterFiveSeconds()
 	{

@@ -3,7 +3,7 @@ using MiniJSON;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the level data of the 15 maps, read by the game's own readers as the game scene starts.
+// The level data of the 15 maps, read by the game's own readers as the game scene starts.
 public class LevelDataTests : GameTest
 {
 	[Fact]

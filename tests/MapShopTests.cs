@@ -16,7 +16,7 @@ public class MapShopTests : GameTest
 		return GameObject.Find("PanelReady").transform.position.y;
 	}
 
-	// Job 10: a locked map leaves the panel away (its Start out of reach); an unlocked one slides it in with its data; Start stores the choice.
+	// A locked map leaves the panel away (its Start out of reach); an unlocked one slides it in with its data; Start stores the choice.
 	[Fact]
 	public void OnlyUnlockedMapsOpenTheReadyPanelAndStartStoresMapAndDifficulty()
 	{
@@ -37,7 +37,7 @@ public class MapShopTests : GameTest
 		Assert.Equal("LoadingScene", Engine.SceneName);
 	}
 
-	// Job 11: an upgrade spends gold and stores the level (encrypted); too little gold shows the notice and
+	// An upgrade spends gold and stores the level (encrypted); too little gold shows the notice and
 	// changes nothing; the tower built in the next game deals the upgraded damage.
 	[Fact]
 	public void TowerUpgradeSpendsGoldStoresLevelAndRaisesDamageInPlay()
@@ -58,7 +58,7 @@ public class MapShopTests : GameTest
 		Assert.Equal(70 * 1.1f, GameObject.Find("ChaosTower").GetComponent<TW_Effect>().fixDamage, 3);
 	}
 
-	// Job 12: health and stone levels are stored; pick-up is bought at its price, its gold stored at once, and
+	// Health and stone levels are stored; pick-up is bought at its price, its gold stored at once, and
 	// only once (a second buy shows its notice); the next game starts with one more heart and one more of each gem.
 	[Fact]
 	public void ExtraItemsAreStoredAndAppliedInTheNextGamePickUpBoughtOnce()
@@ -76,7 +76,7 @@ public class MapShopTests : GameTest
 		Assert.Equal("4", Text("CountBlueStone"));
 	}
 
-	// Job 13: a paid answer adds the pack's gold; a click's own (unpaid) answer adds nothing.
+	// A paid answer adds the pack's gold; a click's own (unpaid) answer adds nothing.
 	[Fact]
 	public void GoldPackAddsGoldOnlyWhenPaid()
 	{

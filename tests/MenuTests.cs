@@ -5,7 +5,7 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	// Job 3: a new user's Start opens the tutorial and marks the user; after that Start opens the maps.
+	// A new user's Start opens the tutorial and marks the user; after that Start opens the maps.
 	[Fact]
 	public void StartOpensTutorialForNewUserThenMaps()
 	{
@@ -17,7 +17,7 @@ public class MenuTests : GameTest
 		Assert.Equal("MapScene", Engine.SceneName);
 	}
 
-	// Job 3: settings, achievements and help open over the shade, the side menu slides away, Back closes them.
+	// Settings, achievements and help open over the shade, the side menu slides away, Back closes them.
 	[Fact]
 	public void MenuPanelsOpenAndClose()
 	{
@@ -35,7 +35,7 @@ public class MenuTests : GameTest
 		}
 	}
 
-	// Job 4: the ticks store their settings, a reopened panel keeps the music off; the sound tick stops and plays it.
+	// The ticks store their settings, a reopened panel keeps the music off; the sound tick stops and plays it.
 	[Fact]
 	public void SettingsTicksStoreChoicesAndSwitchMusic()
 	{
@@ -55,7 +55,7 @@ public class MenuTests : GameTest
 		Assert.Equal("true", PlayerPrefs.GetString("StatusSound"));
 	}
 
-	// Job 5: Escape opens and closes "Exit", Cancel closes it; Exit saves and ends the program by itself.
+	// Escape opens and closes "Exit", Cancel closes it; Exit saves and ends the program by itself.
 	[Fact]
 	public void EscapeTogglesExitPanelAndExitSavesAndEndsProgram()
 	{
@@ -83,7 +83,7 @@ public class MenuTests : GameTest
 		Assert.Contains("c_KillMonster", Pref("Variable"));
 	}
 
-	// Job 5, over the map's shop: the exit panel hides the shop's tower picture; closing it shows it again.
+	// Over the map's shop: the exit panel hides the shop's tower picture; closing it shows it again.
 	[Fact]
 	public void ExitPanelOverShopHidesTowerPictureUntilClosed()
 	{
@@ -99,7 +99,7 @@ public class MenuTests : GameTest
 		Assert.False(Active("Exit"));
 	}
 
-	// Job 6: Rate opens the game's store page; Reset clears every stored value, the play counters too.
+	// Rate opens the game's store page; Reset clears every stored value, the play counters too.
 	[Fact]
 	public void RateOpensStorePageAndResetClearsData()
 	{
@@ -115,7 +115,7 @@ public class MenuTests : GameTest
 		Assert.Contains("{\"c_KillMonster\":0}", Pref("Variable"));
 	}
 
-	// Job 8: the guide's left and right choices open the tower and monster pages; the tutorial is reachable.
+	// The guide's left and right choices open the tower and monster pages; the tutorial is reachable.
 	[Fact]
 	public void GuidePagesSwitch()
 	{
@@ -130,7 +130,7 @@ public class MenuTests : GameTest
 		Assert.Equal("Tutorial2", Engine.SceneName);
 	}
 
-	// Job 9: the tutorial places a tower, composes it and stops at the last step; Replay starts over (its third
+	// The tutorial places a tower, composes it and stops at the last step; Replay starts over (its third
 	// step again gem by gem), Skip leaves.
 	[Fact]
 	public void TutorialRunsItsStepsReplaysAndEndsInMenu()

@@ -16,7 +16,7 @@ public class ProgressTests : GameTest
 		return int.Parse(((Dictionary<string, object>)list[i])[name].ToString());
 	}
 
-	// Job 7: rows show title, content, reward and state; a completed one pays once, a locked one nothing.
+	// Rows show title, content, reward and state; a completed one pays once, a locked one nothing.
 	[Fact]
 	public void CompletedAchievementShowsInItsRowAndPaysItsGoldOnce()
 	{
@@ -38,7 +38,7 @@ public class ProgressTests : GameTest
 		Assert.Equal("10", Pref("GM"));
 	}
 
-	// Job 27: the first kill and the first Volcano/Frozen/Thunder towers complete their achievements; the
+	// The first kill and the first Volcano/Frozen/Thunder towers complete their achievements; the
 	// counters are saved on leaving the game and go on in the next one (3 + 7 composed towers complete 4).
 	[Fact]
 	public void PlayCountsCompleteAchievementsAndCountersSurviveANewScene()

@@ -5,7 +5,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-	// Job 2: the first run stores the 15 maps and 39 achievements, encrypted, once.
+	// The first run stores the 15 maps and 39 achievements, encrypted, once.
 	[Fact]
 	public void FirstRunStoresMapsAndAchievementsEncryptedOnce()
 	{
@@ -21,7 +21,7 @@ public class StartTests : GameTest
 		Assert.Contains("\"Score\":50", Pref("NameMaps"));
 	}
 
-	// Job 1: offline the menu comes at once; a server that doesn't answer is waited for 6 s.
+	// Offline the menu comes at once; a server that doesn't answer is waited for 6 s.
 	[Fact]
 	public void StartGoesToMenuOfflineAtOnceAndAfterTheWaitWhenTheServerFails()
 	{
@@ -40,7 +40,7 @@ public class StartTests : GameTest
 		Assert.Equal("MenuScene", Engine.SceneName);
 	}
 
-	// Job 1: online, the promoted apps are read and their icons saved, then the menu comes before the 6 s wait.
+	// Online, the promoted apps are read and their icons saved, then the menu comes before the 6 s wait.
 	[Fact]
 	public void StartOnlineReadsAppListAndSavesIcons()
 	{
@@ -62,7 +62,7 @@ public class StartTests : GameTest
 		Assert.True(File.Exists(Path.Combine(DataPath, "App", "[com.torvafen.dragonrush].png")));
 	}
 
-	// Job 14: loading resets the per-level counters only, and opens the game after 5 s.
+	// Loading resets the per-level counters only, and opens the game after 5 s.
 	[Fact]
 	public void LoadingResetsLevelCountersAndOpensGameAfterFiveSeconds()
 	{
@@ -85,7 +85,7 @@ public class StartTests : GameTest
 		Assert.Equal("GameScene2", Engine.SceneName);
 	}
 
-	// Job 28: the screen-fitting and test scripts do their work on the test scene's objects.
+	// The screen-fitting and test scripts do their work on the test scene's objects.
 	[Fact]
 	public void TestSceneScriptsFitTheScreenAndRun()
 	{
